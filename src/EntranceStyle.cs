@@ -1,0 +1,9 @@
+using UnityEngine;
+
+	public enum EntranceStyle {
+		FromLeft,
+		FromRight, 
+		FromBottom,
+		FromTop,
+		Pop
+	}
