@@ -1,9 +1,5 @@
 using UnityEngine;
 
-public enum EntranceStyle {
-	FromLeft,FromRight,FromTop,FromBottom,Pop,
-}
-
 /// <summary>
 /// Slides an item between an on-stage position, taken from its start position, and a point just
 /// outside the camera edge.

@@ -4,37 +4,6 @@ using System.Collections;
 /// <summary>
 /// Unknown names and None map to no prefab, so Play does nothing for them.
 /// </summary>
-public enum AudioEffectName
-{
-	//None must be first effect
-	None,
-	BoomShake,
-	BossRiptide,
-	BossRiptideEffect,
-	BossWither,
-	BossWitherEffect,
-	Capture,
-	CastEnrage,
-	CastSpell,
-	CastUpgrade,
-	Deselect,
-	DoubleBell,
-	HeavySlam,
-	Land,
-	ReverseSweep,
-	RookSpecialClosing,
-	RookSpecialFiring,
-	RookSpecialOpening,
-	Sacrifice,
-	Select,
-	SlideStop,
-	Sweep,
-	Swoosh,
-	Thump,
-	Whack,
-	Woodslide,
-}
-
 public class AudioUI : MonoBehaviour 
 {
 	public static AudioUI Instance;

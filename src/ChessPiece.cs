@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum PieceEffect { None, Sick, Withered }
 public enum PieceIfObstructed { Stop, Through, Attack }
 
 public abstract class ChessPiece : MonoBehaviour {

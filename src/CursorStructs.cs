@@ -34,6 +34,7 @@ using UnityEngine;
 		Tricky
 	}
 	public enum MusicTrack {
+		None,
 		Strum,
 		Title,
 		GenericBattle,

@@ -574,7 +574,7 @@ public class EditProfile : MonoBehaviour {
 	
 	private void ShowNextButton() {
 		// Next is allowed on every stage except the last enum value, Outro.
-		if(stage < System.Enum.GetValues(typeof(ProfileStage)).Length-1){
+		if((int)stage < System.Enum.GetValues(typeof(ProfileStage)).Length-1){
 			if(!nextButton) {
 				nextButton = ((GameObject)Instantiate(ButtonSmall)).GetComponent <ButtonGeneric>();
 				nextButton.FlipDirection();
