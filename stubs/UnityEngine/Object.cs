@@ -119,7 +119,7 @@ namespace UnityEngine
 
         private static GameObject CopyObject(GameObject source, Transform parent, Dictionary<object, object> map)
         {
-            var copy = new GameObject(source.name, source.isAsset ? false : source.activeSelf);
+            var copy = new GameObject(source.name, true);
             copy.SetActiveSilently(source.activeSelf);
             map[source] = copy;
             copy.tag = source.tag;
