@@ -105,7 +105,10 @@ namespace UnityEngine
                 foreach (var pair in map)
                 {
                     if (pair.Key is Component from && !(from is Transform))
+                    {
                         CopyFields(from, (Component)pair.Value, map, !(from is MonoBehaviour));
+                        if (from is Behaviour b) ((Behaviour)pair.Value).enabled = b.enabled;
+                    }
                 }
             }
             finally
