@@ -20,6 +20,8 @@ namespace Player
         public static DemoMenuButton Act(string name, float x, SceneName stage)
         {
             DemoMenuButton button = Make(name, x, 100, 240, 160, EntranceStyle.FromBottom);
+            // Stays active off stage: the tapped act counts down its cloud transition after leaving.
+            button.GetComponent<AnimatedMenuItem>().enabledAfterExit = true;
             button.sceneName = stage;
             return button;
         }
