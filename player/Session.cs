@@ -60,7 +60,14 @@ namespace Player
             if (target != null) Input.Tap(target);
             else if (GUI.Drawn.Contains("[" + name + "]")) Input.TapGui(name);
             else { output.WriteLine("Nothing to tap named " + name + (k > 0 ? "#" + k : "")); return; }
+            PressAndRelease();
+        }
+
+        /// <summary>The frame that holds what is pressed, then the frame that lets it go.</summary>
+        private static void PressAndRelease()
+        {
             Engine.Frame();
+            if (!Engine.HasQuit) Engine.Frame();
         }
 
         private void Key(string keys)
@@ -74,7 +81,7 @@ namespace Player
                 output.WriteLine("Unknown key in: " + keys);
                 return;
             }
-            Engine.Frame();
+            PressAndRelease();
         }
 
         private void Wait(string seconds)

@@ -202,6 +202,15 @@ namespace UnityEngine
         public bool loop;
         public bool playOnAwake = true;
         [NonSerialized] private float startedAt = float.NegativeInfinity;
+        [NonSerialized] private bool awoken;
+
+        /// <summary>As in Unity, a source set to play on awake starts when its object first becomes live.</summary>
+        internal void Awake()
+        {
+            if (awoken) return;
+            awoken = true;
+            if (playOnAwake && clip != null) Play();
+        }
 
         public void Play() { startedAt = Time.unscaledTime; }
         public void Stop() { startedAt = float.NegativeInfinity; }

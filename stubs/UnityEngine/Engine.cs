@@ -105,7 +105,10 @@ namespace UnityEngine
             foreach (GameObject g in Hierarchy(go).ToList())
                 if (g.activeInHierarchy)
                     foreach (Component c in g.components.ToList())
+                    {
                         if (c is MonoBehaviour mb && !mb.destroyed) Wake(mb);
+                        if (c is AudioSource source) source.Awake();
+                    }
         }
 
         private static MethodInfo Callback(Type type, string name)
