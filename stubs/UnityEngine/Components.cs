@@ -202,6 +202,10 @@ namespace UnityEngine
         public bool loop;
         public bool playOnAwake = true;
         [NonSerialized] private float startedAt = float.NegativeInfinity;
+        [NonSerialized] private bool awoken;
+
+        /// <summary>As in Unity, a source set to play on awake starts when its object first wakes.</summary>
+        internal void Awake() { if (!awoken && playOnAwake && enabled) Play(); awoken = true; }
 
         public void Play() { startedAt = Time.unscaledTime; }
         public void Stop() { startedAt = float.NegativeInfinity; }

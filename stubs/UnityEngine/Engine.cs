@@ -106,6 +106,7 @@ namespace UnityEngine
                 if (g.activeInHierarchy)
                     foreach (Component c in g.components.ToList())
                         if (c is MonoBehaviour mb && !mb.destroyed) Wake(mb);
+                        else if (c is AudioSource source) source.Awake();
         }
 
         private static MethodInfo Callback(Type type, string name)

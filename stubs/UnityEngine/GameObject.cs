@@ -85,6 +85,8 @@ namespace UnityEngine
             components.Add(c);
             if (wake && c is MonoBehaviour mb && InScene && activeInHierarchy && Engine.DeferAwake == 0)
                 Engine.Wake(mb);
+            else if (wake && c is AudioSource source && InScene && activeInHierarchy && Engine.DeferAwake == 0)
+                source.Awake();
             return c;
         }
 
