@@ -2,6 +2,7 @@
 // set on them; nothing is drawn or heard. Clips and meshes are blank placeholders.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -80,7 +81,11 @@ namespace UnityEngine
         public bool enabled = true;
         public Material[] sharedMaterials = { new Material() };
         [NonSerialized] private bool ownsMaterials;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+        /// <summary>As in Unity, shown when some enabled camera has its bounds in view.</summary>
+        public bool isVisible
+        {
+            get { return enabled && gameObject.activeInHierarchy && Engine.AllObjects().Any(go => go.GetComponent<Camera>() is Camera c && c.enabled && c.Sees(bounds)); }
+        }
 
         /// <summary>As in Unity, the first read gives this renderer its own copies of its materials.</summary>
         public Material[] materials
@@ -173,6 +178,14 @@ namespace UnityEngine
             if (halfHeight == 0) return new Vector3(Screen.width / 2f, Screen.height / 2f, v.z);
             float nx = v.x / (halfHeight * Aspect), ny = v.y / halfHeight;
             return new Vector3((nx + 1) / 2 * Screen.width, (ny + 1) / 2 * Screen.height, v.z);
+        }
+
+        /// <summary>Whether a box lies at least partly on the screen, in front of the camera.</summary>
+        internal bool Sees(Bounds b)
+        {
+            Vector3 lo = WorldToScreenPoint(b.min), hi = WorldToScreenPoint(b.max);
+            return Math.Max(lo.x, hi.x) >= 0 && Math.Min(lo.x, hi.x) <= Screen.width && Math.Max(lo.y, hi.y) >= 0
+                && Math.Min(lo.y, hi.y) <= Screen.height && Math.Max(lo.z, hi.z) > 0;
         }
 
         public Ray ScreenPointToRay(Vector3 position)
