@@ -56,6 +56,7 @@ namespace UnityEngine
         {
             List<Collider> colliders = Colliders();
             float dt = Time.fixedDeltaTime;
+            var now = new HashSet<(Collider, Collider)>();
             foreach (Rigidbody body in Engine.AllObjects().SelectMany(go => go.components.OfType<Rigidbody>()).Where(b => !b.destroyed && !b.isKinematic).ToList())
             {
                 if (body.useGravity) body.velocity += gravity * dt;
@@ -69,10 +70,10 @@ namespace UnityEngine
                     Bounds a = own.bounds, b = other.bounds;
                     if (!Overlap(a, b) || b.center.y > a.center.y) continue;
                     body.transform.position += new Vector3(0, b.max.y - a.min.y, 0);
+                    now.Add((own, other)); now.Add((other, own)); // a contact, as Unity reports it
                     body.velocity = new Vector3(body.velocity.x, 0, body.velocity.z);
                 }
             }
-            var now = new HashSet<(Collider, Collider)>();
             var bodies = colliders.Where(c => c.GetComponent<Rigidbody>() != null).ToList();
             foreach (Collider a in bodies)
                 foreach (Collider b in colliders)
