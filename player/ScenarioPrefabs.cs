@@ -484,12 +484,16 @@ namespace Player
             GameObject go = Piece<Rook>("Rook", PieceType.Rook, true);
             var rook = go.GetComponent<Rook>();
             GameObject projectile = Make.Visual(Prefab("PawnProjectile"));
+            projectile.tag = "ChessPiece";
             projectile.AddComponent<SphereCollider>();
             projectile.AddComponent<Rigidbody>().useGravity = false;
             projectile.AddComponent<PawnProjectile>();
             rook.PawnProjectile = projectile;
             GameObject special = Make.Visual(Prefab("RookSpecial"));
-            special.AddComponent<Animation>();
+            // The rook opens, fires and closes within the pawn's flight and fade.
+            var clips = special.AddComponent<Animation>();
+            foreach (string clip in new[] { "Closed", "Opening", "Open", "Firing", "Closing" })
+                clips.clips.Add(new AnimationClip { name = "Rook_Special_" + clip, length = 0.4f });
             var material = special.AddComponent<SetChessPieceMaterial>();
             material.LightMaterial = light;
             material.DarkMaterial = dark;
