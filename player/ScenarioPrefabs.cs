@@ -216,13 +216,13 @@ namespace Player
             return go;
         }
 
-        private GameObject Ribbon(string name, float y, string text)
+        private GameObject Ribbon(string name, float y)
         {
             GameObject go = Make.Visual(Prefab(name, 400, y, -3, 500, 100));
             Animated(go, EntranceStyle.FromTop, 0.5f, true);
             GameObject title = Make.Child(go, "TextTitle");
             title.AddComponent<TextTitle>();
-            Texts(title, "TextTitle", text);
+            Texts(title, "TextTitle");
             return go;
         }
 
@@ -279,7 +279,7 @@ namespace Player
             GameObject go = SheetVisual(Prefab("Spells", 0, 0, -5, 140, 58), 140, 290);
             go.tag = "InGameUI";
             var spells = go.AddComponent<Spells>();
-            Make.Text(Make.Child(go, "DialogText", 0, 0.6f, -1), "Magic");
+            Make.Text(Make.Child(go, "DialogText", 0, 0.6f, -1));
             GameObject button = Make.Tappable(SheetVisual(Prefab("SpellButton", 0, 0, -6, 40, 40), 318, 224));
             button.AddComponent<SpellButton>();
             Animated(button, EntranceStyle.FromBottom, 0.5f);
@@ -444,7 +444,6 @@ namespace Player
             actor.baseSecondsToMoveOneSpace = 0.3f;
             actor.LightMaterial = light;
             actor.DarkMaterial = dark;
-            actor.UseGenericStompedAnimation = type != PieceType.Pawn;
             GameObject bone = go;
             foreach (string name in new[] { "Armature", "Root", "Base", "Body", "Head" })
                 bone = Make.Child(bone, name, 0, name == "Body" ? 0.4f : name == "Head" ? 0.5f : 0, 0);
@@ -581,7 +580,7 @@ namespace Player
             o.ButtonOK = ButtonOK();
             o.ButtonSilver = ButtonSilver();
             o.ChangePiece = ChangePiece();
-            o.CheckmateRibbon = Ribbon("CheckmateRibbon", 420, "Checkmate!");
+            o.CheckmateRibbon = Ribbon("CheckmateRibbon", 420);
             o.Commander = Prefab("Commander");
             o.Commander.AddComponent<Commander>();
             o.CrownBase = CrownBase();
@@ -590,7 +589,7 @@ namespace Player
             o.MusicManager = MusicManager();
             o.OptionsMenuIcon = OptionsMenuIcon();
             o.RestartIcon = Icon("RestartIcon", 724);
-            o.ScenarioCompleteRibbon = Ribbon("ScenarioCompleteRibbon", 530, "Scenario Complete!");
+            o.ScenarioCompleteRibbon = Ribbon("ScenarioCompleteRibbon", 530);
             o.ScenarioCompleteRibbon.AddComponent<ScenarioCompleteRibbon>().DefeatRibbon = Make.Material("DefeatRibbon");
             o.SideCard = TextCard("SideCard", 170, 300, 300, 300, EntranceStyle.FromLeft, true);
             o.SkipScenarioIcon = Icon("SkipScenarioIcon", 672);

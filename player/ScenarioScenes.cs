@@ -63,6 +63,7 @@ namespace Player
         {
             string name = TrailerScenes.TryGetValue(scene, out string cls) ? cls : scene;
             var prefabs = new ScenarioPrefabs();
+            var kept = new HashSet<GameObject>(Engine.AllObjects());
 
             Make.MenuCamera();
             Make.CursorControl();
@@ -105,7 +106,7 @@ namespace Player
 
             prefabs.SerializeAll();
             foreach (GameObject root in new List<GameObject>(Engine.AllObjects()))
-                if (root.transform.parent == null) ScenarioPrefabs.Serialize(root);
+                if (root.transform.parent == null && !kept.Contains(root)) ScenarioPrefabs.Serialize(root);
         }
 
         /// <summary>The fades the trailer's last Harbor scene plays before the next one loads.</summary>
