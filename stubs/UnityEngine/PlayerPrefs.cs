@@ -51,7 +51,7 @@ namespace UnityEngine
                   .Append(pair.Value is int i ? i.ToString() : Escape((string)pair.Value)).Append('\n');
             string dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
             Directory.CreateDirectory(dir);
-            File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+            File.WriteAllText(FilePath, sb.ToString(), new UTF8Encoding(false));
         }
 
         private static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
