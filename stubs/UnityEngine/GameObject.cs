@@ -82,6 +82,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.owner = this;
+            if (c is MonoBehaviour script) Copier.SerializedDefaults(script);
             components.Add(c);
             if (wake && c is MonoBehaviour mb && InScene && activeInHierarchy && Engine.DeferAwake == 0)
                 Engine.Wake(mb);

@@ -161,6 +161,22 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// As Unity's serialization leaves them, a script's public strings, arrays and lists start
+        /// empty rather than null.
+        /// </summary>
+        internal static void SerializedDefaults(MonoBehaviour script)
+        {
+            for (Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(script) != null) continue;
+                    if (f.FieldType == typeof(string)) f.SetValue(script, "");
+                    else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1) f.SetValue(script, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(script, Activator.CreateInstance(f.FieldType));
+                }
+        }
+
         private static object CopyValue(object value, Dictionary<object, object> map)
         {
             if (value == null) return null;
