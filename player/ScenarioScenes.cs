@@ -102,11 +102,31 @@ namespace Player
                 foam.AddComponent<SeaFoam>();
             }
             if (TrailerScenes.ContainsKey(scene)) Make.Object("LoadNextTrailerScene").AddComponent<LoadNextTrailerScene>();
+            if (TrailerScenes.ContainsKey(scene)) TrailerShot(scene, scenario);
             if (scene == "C5 HarborKnight") TransitionObjects(prefabs);
 
             prefabs.SerializeAll();
             foreach (GameObject root in new List<GameObject>(Engine.AllObjects()))
                 if (root.transform.parent == null && !kept.Contains(root)) ScenarioPrefabs.Serialize(root);
+        }
+
+        /// <summary>The trailer flags of each shot: no game UI in any; the enemy's reply is the shot in
+        /// B2 (its scheduled moves) and B3 (the pawn takes the bishop, filmed by the capture camera
+        /// placed when the turn passes), and is cancelled where the shot is the player's own move;
+        /// C5 runs slowed (the trailer sets the time scale back to 1 as it leaves it); the D shots
+        /// orbit the boss, or the would-be King that stands in its square in D1.</summary>
+        private static void TrailerShot(string scene, Scenario scenario)
+        {
+            scenario.__HideUI = true;
+            scenario.__CancelAI = scene.StartsWith("C");
+            scenario.__TrailerShowOffBoss = scene.StartsWith("D");
+            if (scene == "C5 HarborKnight") scenario.__TimeScale = 0.5f;
+            if (scene != "B3 Pawn Cap Bishop") return;
+            // Behind the bishop at 3,1 (world 0, -1.5), looking down at its square.
+            scenario.__UseCustomCaptureCamera = true;
+            scenario.customCapturePostion = new Vector3(0, 3, -5);
+            scenario.customCaptureRotation = new Vector3(45, 0, 0);
+            scenario.customCaptureFOV = 30;
         }
 
         /// <summary>The fades the trailer's last Harbor scene plays before the next one loads.</summary>
