@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Piece abilities, the Execute button, and check and checkmate, as a scenario plays them.</summary>
+    public class AbilityTests : Play
+    {
+        private static Scenario Scenario { get { return GameObject.Find("Scenario").GetComponent<Scenario>(); } }
+
+        private void Begin(string scene)
+        {
+            Start(scene);
+            Profile.Instance.ResetData();
+            UnityEngine.Random.seed = 4;
+        }
+
+        /// <summary>The board squares where objects of that name stand, sorted ("x,y").</summary>
+        private static string Squares(string name)
+        {
+            Vector3 o = Scenario.GetOrigin();
+            return string.Join(" ", Engine.AllObjects().Where(go => go.name == name)
+                .Select(go => (int)Math.Round(go.transform.position.x - o.x) + "," + (int)Math.Round(go.transform.position.z - o.z))
+                .OrderBy(s => s));
+        }
+
+        /// <summary>Taps the touch icon on that square.</summary>
+        private void Go(int x, int y)
+        {
+            var icons = Engine.AllObjects().Where(go => go.name == "TouchHereIcon(Clone)").ToList();
+            Vector3 o = Scenario.GetOrigin();
+            int k = icons.FindIndex(go => Mathf.Abs(go.transform.position.x - o.x - x) < 0.1f && Mathf.Abs(go.transform.position.z - o.z - y) < 0.1f);
+            Assert.True(k >= 0, "no move offered to " + x + "," + y);
+            Run("tap TouchHereIcon(Clone)#" + k);
+        }
+
+        private void Until(Func<bool> done, float seconds)
+        {
+            for (float t = 0; t < seconds && !done(); t += 0.02f) Run("wait 0.02");
+            Assert.True(done());
+        }
+
+        private static bool Captured(GameObject piece)
+        {
+            return piece == null || piece.renderer.material.name.StartsWith("Captured");
+        }
+
+        private static string Label(ChessPiece piece)
+        {
+            Transform label = piece.transform.Find("ButtonSilver(Clone)");
+            return label == null ? null : label.Find("Button Text").GetComponent<TextMesh>().text;
+        }
+
+        [Fact]
+        public void TheRookLaunchesASacrificedPawnThatCapturesOnImpactAndTheKingSacrificesOneToMoveAsAQueen()
+        {
+            Begin("Harbor1");
+            Run("wait 2", "key Return", "wait 1", "tap ChessPiece P1 Rook 0-0", "wait 0.5");
+            Assert.Equal("1,1", Squares("SpecialHereIcon(Clone)"));
+            Run("tap ChessPiece P1 Pawn 1-1", "wait 0.5");
+            Assert.True(Captured(GameObject.Find("ChessPiece P1 Pawn 1-1")));
+            Assert.Equal("", Squares("TouchHereIcon(Clone)"));
+            Assert.Equal("0,5", Squares("CaptureHereIcon(Clone)"));
+
+            GameObject target = GameObject.Find("ChessPiece P2 Pawn 0-5");
+            Run("tap ChessPiece P2 Pawn 0-5");
+            Until(() => GameObject.Find("PawnProjectile(Clone)") != null, 3);
+            Assert.False(Captured(target));
+            GameObject projectile = GameObject.Find("PawnProjectile(Clone)");
+            Until(() => Captured(target), 3);
+            Vector3 gap = projectile.transform.position - target.transform.position;
+            Assert.True(Mathf.Abs(gap.x) + Mathf.Abs(gap.z) < 1, gap.ToString());
+            Until(() => Scenario.GetActivePlayerID() == 2, 3);
+            Assert.Equal("ChessPiece P1 Rook 0-0", Scenario.GetPieceAtXY(0, 0).name);
+            Run("wait 1");
+            Assert.Null(GameObject.Find("ChessPiece P2 Pawn 0-5"));
+
+            Begin("Harbor4");
+            Run("wait 2", "key Return", "wait 1", "key Return", "wait 1", "tap ChessPiece P1 King 2-0", "wait 0.5");
+            Assert.Equal("1,1 2,1 3,1", Squares("SpecialHereIcon(Clone)"));
+            Run("tap ChessPiece P1 Pawn 2-1", "wait 0.5");
+            Assert.Equal("2,1 2,2", Squares("TouchHereIcon(Clone)"));
+            Assert.Equal("2,3", Squares("CaptureHereIcon(Clone)"));
+            Run("tap ChessPiece P2 Pawn 2-3", "wait 4");
+            Assert.Equal("ChessPiece P1 King 2-0", Scenario.GetPieceAtXY(2, 3).name);
+            Assert.Null(GameObject.Find("ChessPiece P2 Pawn 2-3"));
+        }
+    }
+}
