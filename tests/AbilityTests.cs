@@ -37,6 +37,20 @@ namespace Tests
             Run("tap TouchHereIcon(Clone)#" + k);
         }
 
+        /// <summary>Selects one of player 1's pieces (by the name of its first square) and captures that enemy.</summary>
+        private void Take(string piece, string enemy, float wait = 6)
+        {
+            Run("tap ChessPiece P1 " + piece, "wait 0.5", "tap ChessPiece P2 " + enemy, "wait " + wait);
+        }
+
+        /// <summary>Selects one of player 1's pieces and moves it to that square.</summary>
+        private void Move(string piece, int x, int y, float wait = 6)
+        {
+            Run("tap ChessPiece P1 " + piece, "wait 0.5");
+            Go(x, y);
+            Run("wait " + wait);
+        }
+
         private void Until(Func<bool> done, float seconds)
         {
             for (float t = 0; t < seconds && !done(); t += 0.02f) Run("wait 0.02");
@@ -87,6 +101,55 @@ namespace Tests
             Run("tap ChessPiece P2 Pawn 2-3", "wait 4");
             Assert.Equal("ChessPiece P1 King 2-0", Scenario.GetPieceAtXY(2, 3).name);
             Assert.Null(GameObject.Find("ChessPiece P2 Pawn 2-3"));
+        }
+
+        [Fact]
+        public void WithOneEnemyLeftExecuteIsOfferedOnTheThirdTurnAndItsCinematicEndsInTheKingsCapture()
+        {
+            Begin("Harbor2");
+            Run("wait 2", "tap ButtonOK", "wait 1", "key Return", "wait 1", "key Return", "wait 1");
+            Move("King 4-1", 4, 2);
+            Take("Bishop 3-1", "Knight 1-3");
+            Move("Rook 0-0", 0, 3);
+            Take("Rook 0-0", "Bishop 4-6");
+            Move("King 4-1", 4, 1);
+            Take("King 4-1", "Pawn 3-2");
+            Assert.Single(Scenario.GetAllChessPiecesForPlayer(2));
+            Move("Rook 0-0", 2, 3, 11);
+            Assert.Null(GameObject.Find("ButtonGeneric(Clone)"));
+            Move("Rook 0-0", 2, 4, 10);
+            Assert.Contains("Execute", GameObject.Find("ButtonGeneric(Clone)").transform.Find("Button Text").GetComponent<TextMesh>().text);
+
+            Run("tap ButtonGeneric(Clone)", "wait 1");
+            Assert.Null(GameObject.Find("ButtonGeneric(Clone)"));
+            Assert.False(GameObject.Find("BoardCamera").GetComponent<BoardCamera>().IsInDefaultState());
+            Assert.Equal(new Vector3(2, -0.5f, -2.5f), GameObject.Find("BoardCamera").transform.position);
+            Assert.Contains("Executing ChessPiece P2 Rook 3-6", Run("wait 2.5"));
+            Run("wait 4");
+            Assert.Equal("ChessPiece P1 King 4-1", Scenario.GetPieceAtXY(4, 1).name);
+            Assert.Empty(Scenario.GetAllChessPiecesForPlayer(2));
+            Assert.NotNull(GameObject.Find("VictoryCard(Clone)"));
+        }
+
+        [Fact]
+        public void Castle4IsWonByCheckmateWhichEndsTheGameWithItsRibbon()
+        {
+            Begin("Castle4");
+            Run("wait 2", "key Return", "wait 1");
+            Run("tap ChessPiece P1 Knight 4-0", "wait 0.5", "tap ChessPiece P2 Pawn 3-2");
+            Until(() => Scenario.GetActivePlayerID() == 2, 3);
+            ChessPiece king = Scenario.GetKingForPlayer(2);
+            Assert.Contains("CHECK", Label(king));
+            Assert.Equal("2,3", string.Join(" ", king.GetMoveList().Cast<PotentialMove>().Select(m => m.x + "," + m.y)));
+            Run("wait 5");
+            Assert.Null(Label(king));
+            Move("Knight 4-0", 4, 4);
+            Assert.Same(king, Scenario.GetPieceAtXY(2, 4));
+            Take("Knight 0-0", "Pawn 1-2", 3);
+            Assert.True(Scenario.IsKingInCheck(2));
+            Assert.NotNull(GameObject.Find("CheckmateRibbon(Clone)"));
+            Assert.NotNull(GameObject.Find("VictoryCard(Clone)"));
+            Assert.Equal((int)SceneStatus.Completed, PlayerPrefs.GetInt("Castle4"));
         }
     }
 }
