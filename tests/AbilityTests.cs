@@ -50,6 +50,33 @@ namespace Tests
             Run("wait " + wait);
         }
 
+        /// <summary>Starts the scene and replaces its pieces with these, with the abilities the scenario
+        /// enables, then starts player 1's turn.</summary>
+        private void Board(string scene, params (PieceType type, int x, int y, int player)[] pieces)
+        {
+            Begin(scene);
+            Run("wait 2", "key Return", "wait 1", "key Return", "wait 1", "key Return", "wait 1");
+            Scenario s = Scenario;
+            foreach (ChessPiece piece in s.GetAllChessPieces())
+            {
+                s.ClearSpaceAtXY(piece.GetX(), piece.GetY());
+                UnityEngine.Object.Destroy(piece.gameObject);
+            }
+            var objects = GameObject.Find("ScenarioObjects").GetComponent<ScenarioObjects>();
+            Vector3 origin = s.GetOrigin();
+            foreach (var p in pieces)
+            {
+                ScenarioPiece sp = ScriptableObject.CreateInstance<ScenarioPiece>();
+                sp.Set(p.player, p.type, p.x, p.y, PieceEffect.None);
+                s.SetPieceAtXY(sp.Spawn(objects, origin.x, origin.z, false), p.x, p.y);
+            }
+            Run("wait 0.1");
+            foreach (PieceType type in new[] { PieceType.Rook, PieceType.King })
+                if (s.IsSpecialAbilityAvailable(1, type)) s.UpgradePieceTypeForPlayer(type, 1);
+            s.EnterScenarioState(ScenarioState.StartGame);
+            Run("wait 0.1");
+        }
+
         private void Until(Func<bool> done, float seconds)
         {
             for (float t = 0; t < seconds && !done(); t += 0.02f) Run("wait 0.02");
@@ -149,6 +176,96 @@ namespace Tests
             Assert.NotNull(GameObject.Find("CheckmateRibbon(Clone)"));
             Assert.NotNull(GameObject.Find("VictoryCard(Clone)"));
             Assert.Equal((int)SceneStatus.Completed, PlayerPrefs.GetInt("Castle4"));
+        }
+
+        [Fact]
+        public void AnAbilityTakesOnlyAnOwnPawnBesideThePieceAndOnlyWhereTheScenarioEnablesIt()
+        {
+            // The king takes an own pawn on any of the eight squares around it; the rook only when
+            // it then has an enemy to fire at (here a pawn further up its file blocks the shot).
+            Board("Harbor4", (PieceType.King, 2, 2, 1), (PieceType.Pawn, 1, 3, 1), (PieceType.Pawn, 3, 2, 1),
+                (PieceType.Pawn, 4, 4, 1), (PieceType.Bishop, 1, 1, 1), (PieceType.Pawn, 2, 3, 2),
+                (PieceType.Rook, 0, 0, 1), (PieceType.Pawn, 1, 0, 1), (PieceType.Pawn, 0, 2, 1), (PieceType.Rook, 0, 5, 2));
+            Run("tap ChessPiece P1 King 2-2", "wait 0.5");
+            Assert.Equal("1,3 3,2", Squares("SpecialHereIcon(Clone)"));
+            Assert.Equal("2,3", Squares("CaptureHereIcon(Clone)"));
+            Run("tap ChessPiece P1 Rook 0-0", "wait 0.5");
+            Assert.Equal("", Squares("SpecialHereIcon(Clone)"));
+
+            // Harbor1 enables only the rook's ability; the rook fires along its rank past the pawn beside it.
+            Board("Harbor1", (PieceType.King, 2, 2, 1), (PieceType.Pawn, 1, 3, 1),
+                (PieceType.Rook, 0, 0, 1), (PieceType.Pawn, 1, 0, 1), (PieceType.Rook, 4, 0, 2));
+            Run("tap ChessPiece P1 King 2-2", "wait 0.5");
+            Assert.Equal("", Squares("SpecialHereIcon(Clone)"));
+            Run("tap ChessPiece P1 Rook 0-0", "wait 0.5");
+            Assert.Equal("1,0", Squares("SpecialHereIcon(Clone)"));
+            Run("tap ChessPiece P1 Pawn 1-0", "wait 0.5");
+            Assert.Equal("4,0", Squares("CaptureHereIcon(Clone)"));
+        }
+
+        [Fact]
+        public void AfterASacrificeOnlyThatPieceMovesAndAKingInCheckMayOnlyTakeItsAttacker()
+        {
+            Board("Harbor4", (PieceType.King, 2, 1, 1), (PieceType.Pawn, 3, 1, 1), (PieceType.Rook, 4, 4, 1),
+                (PieceType.Rook, 2, 6, 2), (PieceType.Pawn, 0, 6, 2));
+            Assert.True(Scenario.IsKingInCheck(1));
+            Run("tap ChessPiece P1 King 2-1", "wait 0.5", "tap ChessPiece P1 Pawn 3-1", "wait 0.5");
+            Assert.Equal("", Squares("TouchHereIcon(Clone)"));
+            Assert.Equal("2,6", Squares("CaptureHereIcon(Clone)"));
+            Run("tap ChessPiece P1 Rook 4-4", "wait 0.5", "tap ChessPiece P1 King 2-1", "wait 0.5");
+            Assert.Equal("2,6", Squares("CaptureHereIcon(Clone)"));
+            Run("tap ChessPiece P2 Rook 2-6", "wait 4");
+            Assert.Equal("ChessPiece P1 King 2-1", Scenario.GetPieceAtXY(2, 6).name);
+        }
+
+        /// <summary>Ends player 1's turn and then player 2's, n times.</summary>
+        private void Turns(int n)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                Scenario.MoveCompleted();
+                Scenario.MoveCompleted();
+            }
+        }
+
+        [Fact]
+        public void ExecuteWaitsForThreeOfThePlayersTurnsWithOneEnemyLeftWhereTheScenarioOffersIt()
+        {
+            Board("Harbor2", (PieceType.King, 0, 0, 1), (PieceType.Pawn, 4, 6, 2), (PieceType.Pawn, 3, 6, 2));
+            Turns(2);
+            Assert.Null(GameObject.Find("ButtonGeneric(Clone)"));
+
+            Board("Harbor2", (PieceType.King, 0, 0, 1), (PieceType.Pawn, 4, 6, 2));
+            Turns(1);
+            Scenario.MoveCompleted();
+            Assert.Null(GameObject.Find("ButtonGeneric(Clone)"));
+            Scenario.MoveCompleted();
+            Assert.NotNull(GameObject.Find("ButtonGeneric(Clone)"));
+
+            Board("Castle2", (PieceType.King, 0, 0, 1), (PieceType.Pawn, 4, 4, 2));
+            Turns(2);
+            Assert.Null(GameObject.Find("ButtonGeneric(Clone)"));
+        }
+
+        [Fact]
+        public void InCheckTheKingIsMarkedAndOnlyAnswersAreOfferedUnlessTheKingMayStepIntoCheck()
+        {
+            Begin("Castle2");
+            Run("wait 2", "key Return", "wait 1");
+            ChessPiece king = Scenario.GetKingForPlayer(1);
+            Assert.Contains("CHECK", Label(king));
+            Run("tap ChessPiece P1 Pawn 4-0", "wait 0.5");
+            Assert.Equal("", Squares("TouchHereIcon(Clone)"));
+            Assert.Equal("3,1", Squares("CaptureHereIcon(Clone)"));
+            Run("tap ChessPiece P2 Pawn 3-1", "wait 0.5");
+            Assert.Null(Label(king));
+
+            // Harbor2 lets the king step into check, so it may take the pawn that its knight guards.
+            Begin("Harbor2");
+            Run("wait 2", "key Return", "wait 1", "key Return", "wait 1", "key Return", "wait 1");
+            Assert.Contains("CHECK", Label(Scenario.GetKingForPlayer(1)));
+            Run("tap ChessPiece P1 King 4-1", "wait 0.5");
+            Assert.Equal("3,2", Squares("CaptureHereIcon(Clone)"));
         }
     }
 }
