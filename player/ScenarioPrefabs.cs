@@ -301,6 +301,10 @@ namespace Player
             GameObject menuLight = Prefab("MenuLight", 400, 300, -100);
             menuLight.AddComponent<Light>();
             change.MenuLight = menuLight;
+            // The menu's cancel button: BTN_Cancel tells its root, the menu, to close without a choice.
+            GameObject cancel = Make.Tappable(Make.Child(go, "ButtonCancel", 700, 130, -3));
+            cancel.transform.localScale = new Vector3(80, 40, 1);
+            cancel.AddComponent<BTN_Cancel>();
             return go;
         }
 
