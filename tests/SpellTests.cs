@@ -46,6 +46,15 @@ namespace Tests
             return piece == null ? null : "P" + piece.playerID + " " + piece.pieceType;
         }
 
+        /// <summary>Taps the move icon on board square (x, y).</summary>
+        private string TapSquare(int x, int y)
+        {
+            Vector3 origin = scenario.GetOrigin();
+            int k = Engine.AllObjects().Where(go => go.name == "TouchHereIcon(Clone)").ToList()
+                .FindIndex(go => Mathf.Abs(go.transform.position.x - origin.x - x) < 0.1f && Mathf.Abs(go.transform.position.z - origin.z - y) < 0.1f);
+            return Run("tap TouchHereIcon(Clone)#" + k);
+        }
+
         [Fact]
         public void CapturesOnBothSidesFillTheEnergyThatEnrageSpendsOnAPieceThatMovesTwice()
         {
@@ -72,6 +81,63 @@ namespace Tests
             Run("tap ChessPiece P2 Queen 3-5", "wait 8");
             Assert.EndsWith("Player 1: Rook 3,4 moves to 3,5\nPlayer 2: Rook captures Queen at 3,5\nPlayer 2: Pawn 2,4 moves to 2,3\n", scenario.moveLog);
             Assert.Equal(2, Energy());
+        }
+
+        [Fact]
+        public void UpgradeTurnsTheChosenPawnIntoThePiecePickedInTheMenuAndTheTurnGoesOn()
+        {
+            StartScenario("Granary4");
+            Run("key Return", "wait 1", "key U I O", "key A", "key A", "key A", "key A", "key Slash");
+            Assert.True(Lit(1));
+            Run("tap SpellButton(Clone)#1", "wait 1");
+            Assert.Equal(0, Energy());
+            Assert.Contains("Select one of your Pawns", Prompt());
+            Run("tap ChessPiece P1 Pawn 5-0", "wait 1");
+            Assert.Equal(5, GameObject.Find("ChangePiece(Clone)").GetComponentsInChildren<ChangePieceSelectModel>().Length);
+            Run("tap KnightDisplay(Clone)", "wait 0.5");
+            Assert.Null(GameObject.Find("ChangePiece(Clone)"));
+            Assert.NotNull(GameObject.Find("CINE_Upgrade(Clone)"));
+            Assert.Equal("P1 Knight", At(5, 0));
+            Run("wait 2", "tap ChessPiece P1 Knight 5-0", "wait 0.5");
+            TapSquare(6, 2);
+            Run("wait 8");
+            Assert.Contains("Player 1: Knight 5,0 moves to 6,2\nPlayer 2: ", scenario.moveLog);
+            Assert.Equal(1, scenario.GetActivePlayerID());
+        }
+
+        [Fact]
+        public void ASpellIsRefusedWithoutEnergyAndRefundedOnAPieceThatCannotMoveOrAMenuClosedWithoutAChoice()
+        {
+            StartScenario("Granary4");
+            Run("key Return", "wait 1");
+            Assert.DoesNotContain("Cast spell", Run("tap SpellButton(Clone)", "wait 1"));
+            Assert.Null(Prompt());
+
+            // Five energy from the debug menu fill the bar to its top, 4. Enrage on the walled-in
+            // King, chosen before the cast and after it.
+            Run("key U I O", "key A", "key A", "key A", "key A", "key A", "key Slash");
+            Assert.Equal(4, Energy());
+            Run("tap ChessPiece P1 King 3-0", "wait 0.5", "tap SpellButton(Clone)", "wait 1");
+            Assert.Contains("That King can't move!", Prompt());
+            Assert.Equal(4, Energy());
+            Run("tap ButtonOK(Clone)", "wait 1", "tap SpellButton(Clone)", "wait 1");
+            Assert.Contains("Select one of your pieces", Prompt());
+            Run("tap ChessPiece P1 King 3-0", "wait 1");
+            Assert.Contains("That King can't move!", Prompt());
+            Assert.Equal(4, Energy());
+            Assert.Null(GameObject.Find("CINE_Enrage(Clone)"));
+
+            // Upgrade with a Bishop chosen asks for a Pawn; closing the menu gives the energy back.
+            Run("tap ButtonOK(Clone)", "wait 1", "tap ChessPiece P1 Bishop 2-0", "wait 0.5", "tap SpellButton(Clone)#1", "wait 1");
+            Assert.Contains("Select one of your Pawns", Prompt());
+            Run("tap ChessPiece P1 Pawn 0-0", "wait 1");
+            Assert.Equal(0, Energy());
+            Run("tap ButtonCancel", "wait 1");
+            Assert.Null(GameObject.Find("ChangePiece(Clone)"));
+            Assert.Equal(4, Energy());
+            Assert.Equal("P1 Pawn", At(0, 0));
+            Run("tap ChessPiece P1 Pawn 0-0", "wait 0.5");
+            Assert.NotNull(GameObject.Find("TouchHereIcon(Clone)"));
         }
     }
 }
