@@ -52,6 +52,7 @@ namespace Tests
             Vector3 origin = scenario.GetOrigin();
             int k = Engine.AllObjects().Where(go => go.name == "TouchHereIcon(Clone)").ToList()
                 .FindIndex(go => Mathf.Abs(go.transform.position.x - origin.x - x) < 0.1f && Mathf.Abs(go.transform.position.z - origin.z - y) < 0.1f);
+            Assert.True(k >= 0, "no move icon on " + x + "," + y);
             return Run("tap TouchHereIcon(Clone)#" + k);
         }
 
