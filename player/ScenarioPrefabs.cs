@@ -15,14 +15,12 @@ namespace Player
         private readonly Material dark = Make.Material("Dark"), darkOutline = Make.Material("DarkOutline");
         private GameObject buttonOK, systemMessage, textTitle, dialogText, crownBase;
         private GameObject[] pieces;
-        private readonly List<GameObject> made = new List<GameObject>();
 
         // ---- Parts ----
 
         private GameObject Prefab(string name, float x = 0, float y = 0, float z = 0, float sx = 1, float sy = 1)
         {
             GameObject go = Make.Prefab(name);
-            made.Add(go);
             go.transform.position = new Vector3(x, y, z);
             go.transform.localScale = new Vector3(sx, sy, 1);
             return go;
@@ -76,20 +74,6 @@ namespace Player
             Make.Visual(go);
             go.AddComponent<ParticleSystem>().startLifetime = 1.5f;
             return go;
-        }
-
-        /// <summary>As Unity serializes them, string fields of scripts are empty rather than null.</summary>
-        public static void Serialize(GameObject root)
-        {
-            foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>())
-                foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-                    if (f.FieldType == typeof(string) && f.GetValue(mb) == null) f.SetValue(mb, "");
-        }
-
-        /// <summary>Every prefab made, with its string fields as Unity serializes them.</summary>
-        public void SerializeAll()
-        {
-            foreach (GameObject go in made) Serialize(go);
         }
 
         // ---- Menu items ----

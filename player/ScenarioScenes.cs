@@ -63,7 +63,6 @@ namespace Player
         {
             string name = TrailerScenes.TryGetValue(scene, out string cls) ? cls : scene;
             var prefabs = new ScenarioPrefabs();
-            var kept = new HashSet<GameObject>(Engine.AllObjects());
 
             Make.MenuCamera();
             Make.CursorControl();
@@ -104,10 +103,6 @@ namespace Player
             if (TrailerScenes.ContainsKey(scene)) Make.Object("LoadNextTrailerScene").AddComponent<LoadNextTrailerScene>();
             if (TrailerScenes.ContainsKey(scene)) TrailerShot(scene, scenario);
             if (scene == "C5 HarborKnight") TransitionObjects(prefabs);
-
-            prefabs.SerializeAll();
-            foreach (GameObject root in new List<GameObject>(Engine.AllObjects()))
-                if (root.transform.parent == null && !kept.Contains(root)) ScenarioPrefabs.Serialize(root);
         }
 
         /// <summary>The trailer flags of each shot: no game UI in any; the enemy's reply is the shot in
