@@ -57,19 +57,7 @@ namespace Tests
             Begin(scene);
             Run("wait 2", "key Return", "wait 1", "key Return", "wait 1", "key Return", "wait 1");
             Scenario s = Scenario;
-            foreach (ChessPiece piece in s.GetAllChessPieces())
-            {
-                s.ClearSpaceAtXY(piece.GetX(), piece.GetY());
-                UnityEngine.Object.Destroy(piece.gameObject);
-            }
-            var objects = GameObject.Find("ScenarioObjects").GetComponent<ScenarioObjects>();
-            Vector3 origin = s.GetOrigin();
-            foreach (var p in pieces)
-            {
-                ScenarioPiece sp = ScriptableObject.CreateInstance<ScenarioPiece>();
-                sp.Set(p.player, p.type, p.x, p.y, PieceEffect.None);
-                s.SetPieceAtXY(sp.Spawn(objects, origin.x, origin.z, false), p.x, p.y);
-            }
+            Arrange(s, pieces);
             Run("wait 0.1");
             foreach (PieceType type in new[] { PieceType.Rook, PieceType.King })
                 if (s.IsSpecialAbilityAvailable(1, type)) s.UpgradePieceTypeForPlayer(type, 1);

@@ -15,19 +15,7 @@ namespace Tests
             Start(scene);
             Run("wait 0.5");
             scenario = GameObject.Find("Scenario").GetComponent<Scenario>();
-            foreach (ChessPiece piece in scenario.GetAllChessPieces())
-            {
-                scenario.ClearSpaceAtXY(piece.GetX(), piece.GetY());
-                Object.Destroy(piece.gameObject);
-            }
-            var objects = GameObject.Find("ScenarioObjects").GetComponent<ScenarioObjects>();
-            Vector3 origin = scenario.GetOrigin();
-            foreach (var p in pieces)
-            {
-                ScenarioPiece sp = ScriptableObject.CreateInstance<ScenarioPiece>();
-                sp.Set(p.player, p.type, p.x, p.y, PieceEffect.None);
-                scenario.SetPieceAtXY(sp.Spawn(objects, origin.x, origin.z, false), p.x, p.y);
-            }
+            Arrange(scenario, pieces);
             Run("wait 0.1");
         }
 

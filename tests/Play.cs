@@ -2,7 +2,9 @@
 // test's own. The engine is one per process, so tests run one at a time.
 using System;
 using System.IO;
+using System.Linq;
 using Player;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,6 +39,33 @@ namespace Tests
         }
 
         protected string Output { get { return output.ToString(); } }
+
+        /// <summary>Takes the scenario's pieces off its board and spawns these in their place.</summary>
+        protected static void Arrange(Scenario scenario, params (PieceType type, int x, int y, int player)[] pieces)
+        {
+            foreach (ChessPiece piece in scenario.GetAllChessPieces())
+            {
+                scenario.ClearSpaceAtXY(piece.GetX(), piece.GetY());
+                UnityEngine.Object.Destroy(piece.gameObject);
+            }
+            var objects = GameObject.Find("ScenarioObjects").GetComponent<ScenarioObjects>();
+            Vector3 origin = scenario.GetOrigin();
+            foreach (var p in pieces)
+            {
+                ScenarioPiece sp = ScriptableObject.CreateInstance<ScenarioPiece>();
+                sp.Set(p.player, p.type, p.x, p.y, PieceEffect.None);
+                scenario.SetPieceAtXY(sp.Spawn(objects, origin.x, origin.z, false), p.x, p.y);
+            }
+        }
+
+        /// <summary>The instructional message shown in the prompt's place at the top of the screen.</summary>
+        protected static string Prompt()
+        {
+            return GameObject.FindGameObjectsWithTag("Instructions")
+                .Select(go => go.transform.Find("InstructionalMessage Text"))
+                .Where(t => t != null && Mathf.Abs(t.position.y - 540) < 1)
+                .Select(t => t.GetComponent<TextMesh>().text).LastOrDefault();
+        }
 
         public void Dispose()
         {

@@ -7,7 +7,7 @@ namespace Tests
     public class ScenarioTests : Play
     {
         /// <summary>The text of the prompt on stage, if one is.</summary>
-        private static string Prompt()
+        private new static string Prompt()
         {
             return GameObject.FindGameObjectsWithTag("Instructions")
                 .Select(go => go.transform.Find("InstructionalMessage Text"))

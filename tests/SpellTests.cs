@@ -32,14 +32,6 @@ namespace Tests
             return button.GetComponent<MeshFilter>().mesh.uv[1].x > 0.25f;
         }
 
-        private static string Prompt()
-        {
-            return GameObject.FindGameObjectsWithTag("Instructions")
-                .Select(go => go.transform.Find("InstructionalMessage Text"))
-                .Where(t => t != null && Mathf.Abs(t.position.y - 540) < 1)
-                .Select(t => t.GetComponent<TextMesh>().text).LastOrDefault();
-        }
-
         private string At(int x, int y)
         {
             ChessPiece piece = scenario.GetPieceAtXY(x, y);

@@ -17,14 +17,6 @@ namespace Tests
             Start(scene);
         }
 
-        private static string Prompt()
-        {
-            return GameObject.FindGameObjectsWithTag("Instructions")
-                .Select(go => go.transform.Find("InstructionalMessage Text"))
-                .Where(t => t != null && Mathf.Abs(t.position.y - 540) < 1)
-                .Select(t => t.GetComponent<TextMesh>().text).LastOrDefault();
-        }
-
         private static string Text(string name, string child)
         {
             return GameObject.Find(name).transform.Find(child).GetComponent<TextMesh>().text;
