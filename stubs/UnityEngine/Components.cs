@@ -79,7 +79,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material[] sharedMaterials = { new Material() };
+        internal Material[] sharedMaterials = { new Material() };
         [NonSerialized] private bool ownsMaterials;
         /// <summary>As in Unity, shown when some enabled camera has its bounds in view.</summary>
         public bool isVisible
@@ -155,7 +155,7 @@ namespace UnityEngine
         public float fieldOfView = 60;
         public float orthographicSize = 5;
         public bool orthographic;
-        public float nearClipPlane = 0.3f;
+        private const float nearClipPlane = 0.3f;
         public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0);
 
         /// <summary>The enabled camera tagged "MainCamera".</summary>
@@ -212,8 +212,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public float pitch = 1;
-        public bool loop;
-        public bool playOnAwake = true;
         [NonSerialized] private float startedAt = float.NegativeInfinity;
         [NonSerialized] private bool awoken;
 
@@ -222,7 +220,7 @@ namespace UnityEngine
         {
             if (awoken) return;
             awoken = true;
-            if (playOnAwake && enabled && clip != null) Play();
+            if (enabled && clip != null) Play();
         }
 
         public void Play() { startedAt = Time.unscaledTime; }
@@ -238,7 +236,7 @@ namespace UnityEngine
 
         public bool isPlaying
         {
-            get { return clip != null && (loop ? startedAt > float.NegativeInfinity : Time.unscaledTime - startedAt < Length); }
+            get { return clip != null && Time.unscaledTime - startedAt < Length; }
         }
     }
 
@@ -307,24 +305,16 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Impulse }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
         public bool useGravity = true;
-        public bool isKinematic;
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            switch (mode)
-            {
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-                case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
-                default: velocity += force * Time.fixedDeltaTime; break;
-            }
+            velocity += mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime;
         }
     }
 
@@ -332,7 +322,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public Vector3 center;
         public Vector3 size = Vector3.one;
 

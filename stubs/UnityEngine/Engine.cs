@@ -27,9 +27,8 @@ namespace UnityEngine
         /// <summary>Builds the objects of a scene by name; the player supplies it.</summary>
         public static Action<string> SceneBuilder;
         /// <summary>Game time of one frame, before the time scale.</summary>
-        public const float FrameStep = 0.02f;
+        internal const float FrameStep = 0.02f;
         public static bool HasQuit { get; private set; }
-        public static int FrameCount { get; private set; }
 
         /// <summary>Forgets every object and setting of a run, as a new start of the program does.</summary>
         public static void Reset()
@@ -48,7 +47,6 @@ namespace UnityEngine
             HasQuit = false;
             hovered = null;
             DeferAwake = 0;
-            FrameCount = 0;
             Time.Reset();
             Input.Reset();
             GUI.Reset();
@@ -70,7 +68,7 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Roots() { return roots.Where(r => !r.destroyed).ToList(); }
 
         /// <summary>An object and all its descendants, depth first.</summary>
-        public static IEnumerable<GameObject> Hierarchy(GameObject go)
+        internal static IEnumerable<GameObject> Hierarchy(GameObject go)
         {
             yield return go;
             foreach (Transform child in go.transform.children.ToList())
@@ -170,7 +168,6 @@ namespace UnityEngine
         /// coroutines, LateUpdate, OnGUI, then destroys and the level load or quit asked for.</summary>
         public static void Frame()
         {
-            FrameCount++;
             Time.BeginFrame();
             Input.BeginFrame();
             foreach (MonoBehaviour mb in LiveScripts())

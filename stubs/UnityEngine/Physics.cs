@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        private static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         /// <summary>Hits the enabled collider of the object under the pointer, or of the first part of it that has one.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
@@ -57,7 +57,7 @@ namespace UnityEngine
             List<Collider> colliders = Colliders();
             float dt = Time.fixedDeltaTime;
             var now = new HashSet<(Collider, Collider)>();
-            foreach (Rigidbody body in Engine.AllObjects().SelectMany(go => go.components.OfType<Rigidbody>()).Where(b => !b.destroyed && !b.isKinematic).ToList())
+            foreach (Rigidbody body in Engine.AllObjects().SelectMany(go => go.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList())
             {
                 if (body.useGravity) body.velocity += gravity * dt;
                 body.transform.position += body.velocity * dt;
@@ -66,7 +66,7 @@ namespace UnityEngine
                 // Rests on a collider without a body under its centre.
                 foreach (Collider other in colliders)
                 {
-                    if (other.gameObject == body.gameObject || other.GetComponent<Rigidbody>() != null || other.isTrigger || Engine.ignored.Contains((own, other))) continue;
+                    if (other.gameObject == body.gameObject || other.GetComponent<Rigidbody>() != null || Engine.ignored.Contains((own, other))) continue;
                     Bounds a = own.bounds, b = other.bounds;
                     if (!Overlap(a, b) || b.center.y > a.center.y) continue;
                     body.transform.position += new Vector3(0, b.max.y - a.min.y, 0);

@@ -10,7 +10,7 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float fixedTime { get; private set; }
-        public static float fixedDeltaTime { get { return Engine.FrameStep; } }
+        internal static float fixedDeltaTime { get { return Engine.FrameStep; } }
         public static float timeSinceLevelLoad { get { return time - levelLoadedAt; } }
         /// <summary>Time that the time scale does not stretch, for sounds.</summary>
         internal static float unscaledTime { get; private set; }

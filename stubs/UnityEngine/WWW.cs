@@ -14,14 +14,11 @@ namespace UnityEngine
         private volatile bool done;
         private string failure;
 
-        public string url { get; private set; }
-        public string text { get; private set; } = "";
-        public bool isDone { get { return done; } }
+        internal bool isDone { get { return done; } }
         public string error { get { return done ? failure : null; } }
 
         public WWW(string url)
         {
-            this.url = url;
             Uri target = LocalTarget(url);
             if (target == null)
             {
@@ -34,7 +31,6 @@ namespace UnityEngine
                 try
                 {
                     HttpResponseMessage response = await client.GetAsync(target);
-                    text = await response.Content.ReadAsStringAsync();
                     if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
                 catch (Exception e)
