@@ -17,16 +17,13 @@ namespace Tests
         public void WithNoNetworkEachEventIsLoggedOffline()
         {
             Start("DemoMenu");
-            Profile.Instance.StartMetrics(); // as the title's Awake does; only the first call counts
             Assert.False(GoogleAnalytics.Instance.CanSubmitData());
-            Metrics.Instance.StartGameplay();
-            Metrics.Instance.AddPlayerMove();
-            Run("wait 2.5");
-            Metrics.Instance.EndGameplay(false);
-            Profile.Instance.RestartLevel();
-            Run("wait 0.1", "quit");
-            string level = "[DemoMenu] ";
-            foreach (string line in new[] { "[game] start = 0", level + "playtime lose = 2", level + "moves lose = 1", level + "lose = -1", level + "restart = 0", "[game] playtime session = 2" })
+            Run("load DebugCheckmate", "wait 2", "key Escape", "wait 1", "tap OptionItem(Clone)#0", "wait 2");
+            // The queen's move lets the enemy queen mate the king.
+            Run("tap ChessPiece P1 Queen 4-1", "wait 0.5", "tap ChessPiece P1 Queen 4-1", "wait 0.5", "tap ChessPiece P1 Queen 4-1", "wait 0.5");
+            Run("tap TouchHereIcon(Clone)", "wait 12", "quit");
+            string level = "[DebugCheckmate] ";
+            foreach (string line in new[] { "[game] start = 0", level + "restart = 0", level + "playtime lose = 8", level + "moves lose = 1", level + "lose = -1", "[game] playtime session = 18" })
                 Assert.Contains("Offline Analytics: " + line, Output);
         }
 
@@ -59,7 +56,6 @@ namespace Tests
             try
             {
                 Start("DemoMenu");
-                Profile.Instance.StartMetrics();
                 Assert.True(GoogleAnalytics.Instance.CanSubmitData());
                 NameValueCollection start = NextEvent(requests);
                 Assert.Equal("4.6.5", start["utmwv"]);

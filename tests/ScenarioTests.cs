@@ -49,5 +49,18 @@ namespace Tests
             Assert.Equal((int)SceneStatus.Completed, PlayerPrefs.GetInt("Castle1"));
             Assert.Equal((int)SceneStatus.Unlocked, PlayerPrefs.GetInt("Castle2"));
         }
+
+        [Fact]
+        public void ALostScenarioShowsDefeatAndRetryLoadsItAgain()
+        {
+            // Castle2 cannot be lost: its three pawns can never mate a king that may not move into
+            // attack. The debug scenario is lost in one move: the queen leaves, the enemy queen mates.
+            Start("DebugCheckmate");
+            Run("wait 2", "tap ChessPiece P1 Queen 4-1", "wait 0.5", "tap ChessPiece P1 Queen 4-1", "wait 0.5", "tap ChessPiece P1 Queen 4-1", "wait 0.5");
+            string shown = Run("tap TouchHereIcon(Clone)", "wait 12", "show");
+            Assert.Contains("Defeat!", shown);
+            Assert.NotNull(GameObject.Find("ButtonQuit"));
+            Assert.Contains("Loaded level DebugCheckmate", Run("tap ButtonRetry", "wait 0.1"));
+        }
     }
 }
