@@ -58,16 +58,6 @@ namespace Player
             Make.Text(Make.Child(go, prefix + " Shadow", 0, 0, 0.01f), text);
         }
 
-        private static AnimatedMenuItem Animated(GameObject go, EntranceStyle style, float moveTime, bool enterAtStart = false)
-        {
-            var item = go.AddComponent<AnimatedMenuItem>();
-            item.entranceStyle = style;
-            item.exitStyle = style;
-            item.moveTime = moveTime;
-            item.enterStageAtStart = enterAtStart;
-            return item;
-        }
-
         private GameObject Particles(string name)
         {
             GameObject go = Prefab(name);
@@ -83,7 +73,7 @@ namespace Player
             if (buttonOK != null) return buttonOK;
             buttonOK = Make.Tappable(Prefab("ButtonOK", 400, 140, -5, 120, 50));
             buttonOK.AddComponent<ButtonOK>();
-            Animated(buttonOK, EntranceStyle.FromBottom, 0.5f, true);
+            MenuParts.Animated(buttonOK, EntranceStyle.FromBottom, 0.5f, true);
             Texts(buttonOK, "Button", "OK");
             return buttonOK;
         }
@@ -109,7 +99,7 @@ namespace Player
         {
             GameObject go = Make.Visual(Prefab(name, x, y, -3, sx, sy));
             go.AddComponent<TextCard>();
-            Animated(go, style, 0.5f, enterAtStart);
+            MenuParts.Animated(go, style, 0.5f, enterAtStart);
             Texts(go, "TextCard");
             return go;
         }
@@ -119,7 +109,7 @@ namespace Player
             if (textTitle != null) return textTitle;
             textTitle = Make.Visual(Prefab("TextTitle", 400, 520, -5, 500, 80));
             textTitle.AddComponent<TextTitle>();
-            Animated(textTitle, EntranceStyle.FromTop, 0.5f);
+            MenuParts.Animated(textTitle, EntranceStyle.FromTop, 0.5f);
             Texts(textTitle, "TextTitle");
             return textTitle;
         }
@@ -130,7 +120,7 @@ namespace Player
             GameObject go = Make.Visual(Make.Object("TextTitle", 400, 520, -5));
             go.transform.localScale = new Vector3(500, 80, 1);
             go.AddComponent<TextTitle>();
-            Animated(go, EntranceStyle.FromTop, 0.5f);
+            MenuParts.Animated(go, EntranceStyle.FromTop, 0.5f);
             Texts(go, "TextTitle");
             return go;
         }
@@ -148,7 +138,7 @@ namespace Player
             if (systemMessage != null) return systemMessage;
             systemMessage = Make.Visual(Prefab("SystemMessage", 400, 300, -6, 420, 160));
             systemMessage.AddComponent<SystemMessage>();
-            Animated(systemMessage, EntranceStyle.FromTop, 0.5f, true);
+            MenuParts.Animated(systemMessage, EntranceStyle.FromTop, 0.5f, true);
             Texts(systemMessage, "SystemMessage");
             GameObject ok = Make.Tappable(Make.Child(systemMessage, "ButtonOK", 0, -0.35f, -1));
             ok.transform.localScale = new Vector3(0.3f, 0.3f, 1);
@@ -169,7 +159,7 @@ namespace Player
             GameObject item = Make.Tappable(Prefab("OptionItem", 400, 300, -10, 300, 60));
             item.AddComponent<TextCard>();
             item.AddComponent<ButtonGeneric>();
-            Animated(item, EntranceStyle.FromLeft, 0.5f);
+            MenuParts.Animated(item, EntranceStyle.FromLeft, 0.5f);
             Texts(item, "TextCard");
             menu.OptionItem = item;
             menu.TextTitle = TextTitle();
@@ -203,7 +193,7 @@ namespace Player
         private GameObject Ribbon(string name, float y)
         {
             GameObject go = Make.Visual(Prefab(name, 400, y, -3, 500, 100));
-            Animated(go, EntranceStyle.FromTop, 0.5f, true);
+            MenuParts.Animated(go, EntranceStyle.FromTop, 0.5f, true);
             GameObject title = Make.Child(go, "TextTitle");
             title.AddComponent<TextTitle>();
             Texts(title, "TextTitle");
@@ -216,7 +206,7 @@ namespace Player
             var about = go.AddComponent<AboutPiece>();
             about.ButtonOK = ButtonOK();
             about.DialogText = DialogText();
-            Animated(go, EntranceStyle.FromLeft, 0.5f, true);
+            MenuParts.Animated(go, EntranceStyle.FromLeft, 0.5f, true);
             return go;
         }
 
@@ -237,7 +227,7 @@ namespace Player
             var message = go.AddComponent<InstructionalMessage>();
             message.ButtonOK = ButtonOK();
             message.MoveHereArrow = Make.Visual(Prefab("MoveHereArrow"));
-            Animated(go, EntranceStyle.FromTop, 0.5f);
+            MenuParts.Animated(go, EntranceStyle.FromTop, 0.5f);
             Texts(go, "InstructionalMessage");
             return go;
         }
@@ -246,7 +236,7 @@ namespace Player
         {
             GameObject go = Make.Visual(Prefab("SurveyQuestion", 400, 300, -4, 500, 400));
             go.AddComponent<SurveyQuestion>();
-            Animated(go, EntranceStyle.FromTop, 0.5f, true);
+            MenuParts.Animated(go, EntranceStyle.FromTop, 0.5f, true);
             Texts(go, "Question");
             for (int i = 1; i <= 3; i++)
             {
@@ -266,7 +256,7 @@ namespace Player
             Make.Text(Make.Child(go, "DialogText", 0, 0.6f, -1));
             GameObject button = Make.Tappable(SheetVisual(Prefab("SpellButton", 0, 0, -6, 40, 40), 318, 224));
             button.AddComponent<SpellButton>();
-            Animated(button, EntranceStyle.FromBottom, 0.5f);
+            MenuParts.Animated(button, EntranceStyle.FromBottom, 0.5f);
             spells.SpellButton = button;
             return go;
         }
@@ -329,7 +319,7 @@ namespace Player
         public GameObject ToBattle()
         {
             GameObject go = Make.Visual(Prefab("ToBattle", 400, 300, -45, 400, 100));
-            Animated(go, EntranceStyle.FromLeft, 0.5f);
+            MenuParts.Animated(go, EntranceStyle.FromLeft, 0.5f);
             GameObject vignette = Make.Visual(Prefab("ToBattleVignette", 400, 300, -41));
             vignette.AddComponent<VignetteFade>();
             go.AddComponent<ToBattle>().Vignette = vignette;
