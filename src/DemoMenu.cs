@@ -191,6 +191,7 @@ public class DemoMenu : MonoBehaviour
 	{
 		if(!showingTitleOptions)
 		{
+			showingTitleOptions = true;
 			AudioUI.Instance.Play(AudioEffectName.Select, AudioEffectName.Sweep);
 			timer = timeUntilIntroPlays;
 			titleStart.GetComponent<AnimatedMenuItem>().ExitStage();

@@ -37,6 +37,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ASecondReturnBeforeTheOptionsAppearMakesNoSecondSetOfButtons()
+        {
+            Start("DemoMenu");
+            Profile.Instance.UnlockAll();
+            Run("wait 1", "key Return", "wait 0.1", "key Return", "wait 2");
+            Assert.Single(Named("ButtonGeneric(Clone)").Where(b => b.GetComponent<ButtonGeneric>().parameterString == "Continue"));
+            Run("tap ButtonGeneric(Clone)#1", "wait 2");
+            Assert.Empty(Named("ButtonGeneric(Clone)").Where(b => b.GetComponent<ButtonGeneric>().parameterString == "New Game"));
+        }
+
+        [Fact]
         public void NewGameAsksFirstThenEditProfileSavesTheChoicesAndPlaysTheIntro()
         {
             Start("DemoMenu");
