@@ -463,7 +463,7 @@ namespace Player
             GameObject projectile = Make.Visual(Prefab("PawnProjectile"));
             projectile.tag = "ChessPiece";
             projectile.AddComponent<SphereCollider>();
-            projectile.AddComponent<Rigidbody>().useGravity = false;
+            projectile.AddComponent<Rigidbody>();
             projectile.AddComponent<PawnProjectile>();
             rook.PawnProjectile = projectile;
             GameObject special = Make.Visual(Prefab("RookSpecial"));
@@ -474,7 +474,9 @@ namespace Player
             var material = special.AddComponent<SetChessPieceMaterial>();
             material.LightMaterial = light;
             material.DarkMaterial = dark;
-            Make.Child(special, "_Tag", 0, 1, 0.5f);
+            // Rook.cs gives the pawn a flat velocity that lands it in 2/3 s at any range, when gravity
+            // has brought it down about 2.2: launched this high it clears the piece beside the rook.
+            Make.Child(special, "_Tag", 0, 3, 0.5f);
             rook.RookSpecialMoveObject = special;
             rook.RookSpecialFiringParticles = Particles("RookSpecialFiringParticles");
             return go;

@@ -106,6 +106,15 @@ namespace Tests
             Run("wait 1");
             Assert.Null(GameObject.Find("ChessPiece P2 Pawn 0-5"));
 
+            // Across the own pawn beside the rook, the shot arcs over that pawn onto its target.
+            Begin("Harbor4");
+            Run("wait 2", "key Return", "wait 1", "key Return", "wait 1", "tap ChessPiece P1 Rook 0-0", "wait 0.5",
+                "tap ChessPiece P1 Pawn 1-1", "wait 0.5", "tap ChessPiece P2 Rook 0-5");
+            Until(() => Scenario.GetActivePlayerID() == 2, 4);
+            Run("wait 1");
+            Assert.Null(GameObject.Find("ChessPiece P2 Rook 0-5"));
+            Assert.Equal("ChessPiece P1 Pawn 0-1", Scenario.GetPieceAtXY(0, 1).name);
+
             Begin("Harbor4");
             Run("wait 2", "key Return", "wait 1", "key Return", "wait 1", "tap ChessPiece P1 King 2-0", "wait 0.5");
             Assert.Equal("1,1 2,1 3,1", Squares("SpecialHereIcon(Clone)"));

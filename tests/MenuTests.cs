@@ -42,9 +42,9 @@ namespace Tests
             Start("DemoMenu");
             Profile.Instance.UnlockAll();
             Run("wait 1", "key Return", "wait 0.1", "key Return", "wait 2");
-            Assert.Single(Named("ButtonGeneric(Clone)").Where(b => b.GetComponent<ButtonGeneric>().parameterString == "Continue"));
+            Assert.Single(Named("ButtonGeneric(Clone)"), b => b.GetComponent<ButtonGeneric>().parameterString == "Continue");
             Run("tap ButtonGeneric(Clone)#1", "wait 2");
-            Assert.Empty(Named("ButtonGeneric(Clone)").Where(b => b.GetComponent<ButtonGeneric>().parameterString == "New Game"));
+            Assert.DoesNotContain(Named("ButtonGeneric(Clone)"), b => b.GetComponent<ButtonGeneric>().parameterString == "New Game");
         }
 
         [Fact]
