@@ -50,7 +50,7 @@ namespace Player
             var title = logo.AddComponent<TrailerTitleLogo>();
             title.timeToScale = 2;
             title.targetScalePercentage = 0.6f;
-            title.translateScreenPctY = 0.1f;
+            title.translateScreenPctY = -0.1f;
             title.loadNextSceneDelay = 1.5f;
         }
 

@@ -20,7 +20,7 @@ public class AdjustBadgeHeight : MonoBehaviour {
 				if (child==transform)
 					continue;
 				Bounds childBounds = child.GetComponent<MeshFilter>().mesh.bounds;
-				if (childBounds.extents.y > meshBounds.extents.y) {
+				if (childBounds.extents.z > meshBounds.extents.z) {
 					meshBounds = childBounds;
 					meshScale = child.localScale;
 				}

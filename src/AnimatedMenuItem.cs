@@ -85,10 +85,10 @@ public class AnimatedMenuItem : MonoBehaviour {
 			} else {
 				if (useMotionCurve) {
 					Vector3 distance = onstagePosition - offstagePosition;
-					float normalizedTime = (Time.timeSinceLevelLoad - motionCurveStartTime)/moveTime;
+					float normalizedTime = Mathf.Min(1.0f, (Time.timeSinceLevelLoad - motionCurveStartTime)/moveTime);
 					
 					// Sine ease-out: at half of moveTime it has covered about 71% of the distance;
-					// past 1 the position would overshoot, so movement stops there.
+					// time is held at 1 so the last frame lands on the on-stage point.
 					transform.position = offstagePosition + Mathf.Sin(normalizedTime*Mathf.PI*0.5f)*distance;
 					
 					if (normalizedTime >= 1.0f) {
@@ -135,14 +135,14 @@ public class AnimatedMenuItem : MonoBehaviour {
 				offstagePosition = new Vector3(onstagePosition.x, cameraTopEdge+scaleY, onstagePosition.z);
 				break;
 			case EntranceStyle.Pop:
-				offstagePosition = transform.position;
+				offstagePosition = onstagePosition;
 				break;
 		}
 	}
 	
 	public void EnterStageAfterWaitingForSeconds(float waitTime) {
+		EnterStage();
 		waitTimer = waitTime;
-		isWaiting = true;
 	}
 	
 	public void EnterStage() {

@@ -100,6 +100,17 @@ public class BA_Riptide : BossAbility {
 									spacesToMove[x] = false; //All spaces up to the boss will not move
 								}
 							}
+						} else {
+							// Likewise a column full from here up to the board's edge cannot shift.
+							int piecesThatWillMove = 0;
+							for (int y2 = y; y2 < scenario.GetSizeY(); y2++) {
+								if (scenario.GetPieceAtXY(x, y2)) {
+									piecesThatWillMove++;
+								}
+							}
+							if (piecesThatWillMove == scenario.GetSizeY() - y) {
+								spacesToMove[x] = false;
+							}
 						}
 						if (spacesToMove[x]) {
 							piecesToMove.Add(chessPieceToMove);

@@ -19,8 +19,8 @@ public class BTN_Cancel : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // If no MenuCamera was found in Start, menuCamera stays null and a click here throws.
-        if (Input.GetButtonDown("Fire1"))
+        // Clicks count only where Start found a MenuCamera.
+        if (menuCamera && Input.GetButtonDown("Fire1"))
         {
             Ray ray = menuCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;

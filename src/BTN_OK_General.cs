@@ -21,8 +21,8 @@ public class BTN_OK_General : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // A null menuCamera, when MenuCamera is absent, makes a click here throw.
-        if (Input.GetButtonDown("Fire1"))
+        // Clicks count only where Start found a MenuCamera.
+        if (menuCamera && Input.GetButtonDown("Fire1"))
         {
             Ray ray = menuCamera.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;

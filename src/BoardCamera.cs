@@ -134,6 +134,7 @@ public class BoardCamera : MonoBehaviour
                 if (isMoving)
                 {
                     transform.position = Vector3.MoveTowards(transform.position, moveToPosition, moveSpeed * Time.deltaTime);
+                    isMoving = transform.position != moveToPosition;
                 }
                 else
                 {
@@ -250,6 +251,7 @@ public class BoardCamera : MonoBehaviour
         state = CameraState.Default;
         perspectiveCamera.fieldOfView = perspectiveFOV;
         isAutoRotating = false;
+        targetTransform = null;
         transform.position = startPosition;
         transform.rotation = startRotation;
 
@@ -294,7 +296,7 @@ public class BoardCamera : MonoBehaviour
         {
             this.moveToPosition = moveToPosition;
             // Constant speed so arrival takes moveTime, e.g. 6 units over 2 s = 3 units/s.
-            // isMoving is never cleared here, so keyboard and drag rotation stay off afterwards.
+            // Update clears isMoving on arrival, giving keyboard and drag rotation back.
             moveSpeed = Vector3.Distance(moveToPosition, transform.position) / moveTime;
             isMoving = true;
         }
@@ -354,7 +356,7 @@ public class BoardCamera : MonoBehaviour
 
         perspectiveCamera.transform.position = lookAtPosition + (Vector3.up * 0.75f);
         perspectiveCamera.transform.LookAt(predatorPosition + (Vector3.up * 0.75f));
-        perspectiveCamera.transform.Translate(Vector3.back * distance * 1.0f, Space.World);
+        perspectiveCamera.transform.Translate(Vector3.back * distance * 1.0f, Space.Self);
 
         perspectiveCamera.fieldOfView = 50.0f;
 
@@ -391,6 +393,7 @@ public class BoardCamera : MonoBehaviour
     public void SetTargetTransform(Transform t)
     {
         targetTransform = t;
+        dialateTimer = 0;
         // The offset is frozen now, so the camera later follows t without turning to face it.
         targetOffset = perspectiveCamera.transform.position - t.position;
     }

@@ -43,10 +43,12 @@ public class CameraShake : MonoBehaviour {
 	}
 	
 	public void Shake(float duration) {
-		// The origin is captured on every call, so calling again mid-shake sets the rest pose to
-		// the already offset position.
-		originPosition = transform.position;
-		originRotation = transform.rotation;
+		// The origin is captured only when no shake is running, so a call mid-shake keeps the
+		// rest pose.
+		if (!enabled) {
+			originPosition = transform.position;
+			originRotation = transform.rotation;
+		}
 		shakeTimer = duration;
 		shakeDuration = duration;
 		enabled = true;

@@ -226,6 +226,9 @@ public abstract class ChessPiece : MonoBehaviour {
 				}
 				if (yScale <= 0.1) {
 					CapturedBy(predator);
+					// A king is not faded out, so the squash ends here and the capture counts once.
+					isBeingSquashed = false;
+					capturedFromHigherPosition = false;
 				}
 			} else if (capturedFromHigherPosition) {
 				// Only x and z are compared, so the squash begins when the predator is directly
@@ -590,7 +593,7 @@ public abstract class ChessPiece : MonoBehaviour {
 
 	public void CapturedBy(ChessPiece predator) {
 		readyToBeCaptured = false;
-		scenario.moveLog += "Player " + playerID + ": " + predator.pieceType + " captures " + pieceType + " at " + x + "," + y + "\n";
+		scenario.moveLog += "Player " + predator.playerID + ": " + predator.pieceType + " captures " + pieceType + " at " + x + "," + y + "\n";
 		UseStandardMaterial();
 		if (gameActor) {			
 			Destroy(gameActor.gameObject);

@@ -43,11 +43,11 @@ public class ChessPieceDisplay : MonoBehaviour
 		case ChessSetMaterial.Light:
 			if(Profile.Instance.GetChessSetMaterial().Equals(ChessSetMaterial.Dark))
 			{
-				SetMaterial(LightMaterial);
+				SetMaterial(DarkMaterial);
 			}
 			else
 			{
-				SetMaterial(DarkMaterial);
+				SetMaterial(LightMaterial);
 			}
 			break;
 		}

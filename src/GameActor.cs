@@ -181,6 +181,8 @@ public class GameActor : MonoBehaviour
 		this.scenario = scenario;
 		this.pathToTarget = pathToTarget;
 		this.targetChessPiece = targetChessPiece;
+		this.pathStep = 0;
+		this.isPlayingFlatGroundAnimationClip = false;
 		
 		// Keeps the piece's own height so LookAt only turns it around the vertical axis.
 		Vector3 targetPosition = scenario.GetBoardSpaces()[targetX, targetY].GetTopPosition();
@@ -190,14 +192,13 @@ public class GameActor : MonoBehaviour
 		this.animList = new string[3];
 		if (targetChessPiece == null)
 		{
+			this.isCapturing = false;
 			this.animList[0] = moveStartAnimation;
 			this.animList[1] = movingAnimation;
 			this.animList[2] = moveStopAnimation;
 		}
 		else
 		{
-			// isCapturing is never reset here, so a reused actor stays in capture mode for later
-			// moves.
 			this.isCapturing = true;
 			this.animList[0] = captureStartAnimation;
 			this.animList[1] = capturingAnimation;
@@ -444,9 +445,9 @@ public class GameActor : MonoBehaviour
 		switch (moveState)
 		{
 		case MoveState.Moving:
-			// FixedUpdate's Time.deltaTime is already scaled, so this multiplies by timeScale
-			// twice; at a timeScale of 0.5 a step runs at a quarter of its speed.
-			this.moveTime += Time.deltaTime * Time.timeScale;
+			// FixedUpdate's Time.deltaTime is already scaled by timeScale, so steps keep pace with
+			// the clips.
+			this.moveTime += Time.deltaTime;
 			this.pctToDestination = this.moveTime / this.secondsToMoveOneSpace;
 			if (this.pctToDestination > 1.0f)
 			{

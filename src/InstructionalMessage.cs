@@ -90,7 +90,7 @@ public class InstructionalMessage : MonoBehaviour {
 		
 		// Any waiting mode that needs no piece pick blocks selection. Otherwise, unless a forced
 		// move is set, selection is narrowed to the awaited piece.
-		if (waitForTransform || waitForOK || !waitForMagicSpell.Equals(MagicSpell.None) || waitForOpponentCapture) {
+		if (waitForTransform || waitForOK || !waitForMagicSpell.Equals(MagicSpell.None) || waitForOpponentCapture || waitForOpponentMove) {
 			scenario.GetComponent<Scenario>().SetBlockChessPieceSelection(true);
 		} else if (!waitForPieceMove) {
 			if (boardX >= 0 && boardY >= 0) {

@@ -105,13 +105,13 @@ public class MusicManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Leaves currentTrack unchanged, so IsPlaying still reports the faded track until another Play
-	/// call.
+	/// Clears currentTrack, so a Play of the same track during the fade starts it again.
 	/// </summary>
 	public void FadeOut (float fadeDuration)
 	{
 		if (currentMusic != null)
 			currentMusic.FadeOut(fadeDuration);
+		currentTrack = MusicTrack.None;
 	}
 	
 	public bool IsPlaying (MusicTrack track)

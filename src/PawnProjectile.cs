@@ -61,7 +61,7 @@ public class PawnProjectile : MonoBehaviour
 				transform.localScale *= 1.1f;
 				if(transform.localScale.magnitude > 0.75f)
 				{
-					transform.localScale = Vector3.one * 0.75f;
+					transform.localScale = transform.localScale.normalized * 0.75f;
 				}
 			}
 		}

@@ -163,7 +163,9 @@ public class Profile : MonoBehaviour {
 				// "e" - cast Enrage
 				if (Input.GetKeyDown(KeyCode.E)) {
 					debugOptionsVisible = false;
-					GameObject.Find("Scenario").GetComponent<Scenario>().CastSpell(MagicSpell.Enrage);
+					if (GameObject.Find("Scenario")) {
+						GameObject.Find("Scenario").GetComponent<Scenario>().CastSpell(MagicSpell.Enrage);
+					}
 				}
 
 				// "t" - Close Debug Menu

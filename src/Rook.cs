@@ -151,7 +151,8 @@ public class Rook : ChessPiece {
     }
     
     protected override void OnUpdate() {
-        if (isLaunchingPawn) {
+        // The stages run on until the actor is gone, even if the shot completes first.
+        if (isLaunchingPawn || specialMoveActor) {
             // Stages run Closed/Opening (1), Open (3), Firing (4), Closing (5), done (6). Stage 2
             // is never entered.
             switch (specialMoveAnimationStage) {

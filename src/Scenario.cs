@@ -71,7 +71,7 @@ public abstract class Scenario : MonoBehaviour {
 	protected PieceType profileEnemyPieceOnStart;
 	protected Spells spells;
 	
-	private ArrayList victoryStars;
+	private ArrayList victoryStars = new ArrayList();
 	private bool debugWin;
 	private bool checkmateVictory;
 	private ScenarioState scenarioState;
@@ -341,11 +341,12 @@ public abstract class Scenario : MonoBehaviour {
 				if (spells) {
 					Destroy(spells.gameObject);
 				}
-				// These icons are created only when __HideUI is false. This state relies on them
-				// existing.
-				optionsMenuIcon.SetActive(false);
-				restartIcon.SetActive(false);
-				skipScenarioIcon.SetActive(false);
+				// These icons are created only when __HideUI is false.
+				if (!__HideUI) {
+					optionsMenuIcon.SetActive(false);
+					restartIcon.SetActive(false);
+					skipScenarioIcon.SetActive(false);
+				}
 				if (winnerPlayerID == 1) {
 					foreach (ChessPiece piece in GetAllChessPiecesForPlayer(1)) {
 						piece.gameObject.AddComponent<Jumper>();
@@ -579,9 +580,8 @@ public abstract class Scenario : MonoBehaviour {
 				instructionalMessage.GetComponent<SystemMessage>().ShowNoMovesLeftForPlayerID(activePlayerID);
 			break;
 			case ScenarioState.SurveyQuestion:
-			// If spells was already destroyed at GameOver, spells itself compares as null and this
-			// access throws.
-			if (spells.gameObject) {
+			// Spells may already have been destroyed at GameOver.
+			if (spells) {
 				Destroy(spells.gameObject);
 			}
 			if (GameObject.Find("TextTitle")) {

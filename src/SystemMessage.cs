@@ -43,7 +43,9 @@ public class SystemMessage : MonoBehaviour {
 	/// Without a parent the popup still animates out, and nothing else is told about the tap.
 	/// </summary>
 	public void ButtonOKTapped() {
-		AudioUI.Instance.Play(AudioEffectName.Select);
+		if (AudioUI.Instance) {
+			AudioUI.Instance.Play(AudioEffectName.Select);
+		}
 		GetComponent<AnimatedMenuItem>().ExitStage();
 		if (parentObject) {
 			parentObject.BroadcastMessage("ButtonOKTapped", SendMessageOptions.DontRequireReceiver);

@@ -32,8 +32,8 @@ public class TrailerTitleLogo : MonoBehaviour
 
 		startPosition = transform.position;
 		// The offset is Screen.height times the percentage, applied in world units along
-		// Vector3.down; a height of 600 and 0.1 gives y minus 60.
-		endPosition = startPosition + Vector3.down*Screen.height*translateScreenPctY;
+		// Vector3.up; a height of 600 and -0.1 gives y minus 60.
+		endPosition = startPosition + Vector3.up*Screen.height*translateScreenPctY;
 		deltaPosition = endPosition - startPosition;
 	}
 

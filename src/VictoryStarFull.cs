@@ -29,9 +29,8 @@ public class VictoryStarFull : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(isSettling) {
-			// Multiplying by timeScale slows the settle twice when time is scaled: with timeScale
-			// 0.5 it lasts four times longer.
-			timer += Time.deltaTime * Time.timeScale;
+			// Time.deltaTime is already scaled, so the settle follows timeScale once.
+			timer += Time.deltaTime;
 			if(timer > timeToSettle) {
 				timer = timeToSettle;
 				isSettling = false;

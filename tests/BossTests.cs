@@ -97,7 +97,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RiptidePushesTheRunsOfPiecesFromTheFullestLowerRowButNotAColumnFilledUpToTheBoss()
+        public void RiptidePushesTheRunsOfPiecesFromTheFullestLowerRowButNotAColumnFilledUpToTheBossOrTheEdge()
         {
             StartScenario("Harbor4");
             ChessPiece boss = scenario.GetBossPiece();
@@ -109,9 +109,11 @@ namespace Tests
             }
             var objects = GameObject.Find("ScenarioObjects").GetComponent<ScenarioObjects>();
             Vector3 origin = scenario.GetOrigin();
-            // Rows 1 and 3 hold four of the King's side each; the boss's column is full from row 1 to it.
+            // Rows 1 and 3 hold four of the King's side each; the boss's column is full from row 1 to
+            // it, and the first column from row 1 to the board's top edge.
             foreach (var (type, x, y, player) in new[] {
                 (PieceType.King, 4, 0, 1), (PieceType.Pawn, 0, 1, 1), (PieceType.Pawn, 0, 2, 2), (PieceType.Pawn, 1, 1, 1),
+                (PieceType.Pawn, 0, 3, 2), (PieceType.Pawn, 0, 4, 2), (PieceType.Pawn, 0, 5, 2), (PieceType.Pawn, 0, 6, 2),
                 (PieceType.Pawn, 1, 3, 1), (PieceType.Pawn, 2, 1, 1), (PieceType.Pawn, 2, 2, 2), (PieceType.Pawn, 2, 3, 1),
                 (PieceType.Pawn, 2, 4, 2), (PieceType.Pawn, 2, 5, 2), (PieceType.Pawn, 3, 1, 1), (PieceType.Pawn, 3, 3, 1),
                 (PieceType.Pawn, 4, 3, 1) })
@@ -127,8 +129,8 @@ namespace Tests
             Run("wait 3");
             Assert.NotNull(GameObject.Find("CINE_RiptideCast(Clone)"));
             Run("wait 3");
-            Assert.Equal(".. .. 1Pa .. ..", Row(1));
-            Assert.Equal("1Pa 1Pa 2Pa 1Pa ..", Row(2));
+            Assert.Equal("1Pa .. 1Pa .. ..", Row(1));
+            Assert.Equal("2Pa 1Pa 2Pa 1Pa ..", Row(2));
             Assert.Equal("2Pa 1Pa 1Pa 1Pa 1Pa", Row(3));
         }
     }

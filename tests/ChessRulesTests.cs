@@ -93,6 +93,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AKingTakenFromAHighSquareIsCapturedOnce()
+        {
+            // Granary2 raises row 2: the Rook drops from it onto the King.
+            Start("Granary2");
+            Run("wait 8", "key Return", "wait 1");
+            scenario = GameObject.Find("Scenario").GetComponent<Scenario>();
+            Arrange(scenario, (PieceType.King, 0, 0, 1), (PieceType.Rook, 3, 2, 1), (PieceType.King, 3, 3, 2), (PieceType.Pawn, 6, 5, 2));
+            Run("wait 0.1");
+            scenario.EnterScenarioState(ScenarioState.TurnStart);
+            Run("tap ChessPiece P1 Rook 3-2", "wait 0.5", "tap ChessPiece P2 King 3-3", "wait 4");
+            Assert.Single(scenario.moveLog.Split('\n').Where(l => l.Contains("captures King")));
+        }
+
+        [Fact]
         public void CheckmateEndsTheGameWithItsRibbon()
         {
             Board("TraditionalTest", (PieceType.King, 0, 0, 1), (PieceType.Rook, 0, 7, 1), (PieceType.Rook, 0, 6, 1),

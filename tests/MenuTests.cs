@@ -105,6 +105,11 @@ namespace Tests
             Assert.Contains("Loaded level Castle 1 Intro", Run("wait 2", "tap ScenarioButton(Clone)#0", "wait 0.1"));
             Start("CastleMenu");
             Assert.Contains("Load into menu", Run("wait 2", "tap SceneMenuBack(Clone)", "wait 0.1"));
+
+            // Back while the title music still fades out: the menu starts it again.
+            Start("DemoMenu");
+            Run("key Space", "wait 1", "tap ButtonGeneric(Clone)#1", "wait 2", "tap Act 1", "wait 1.5", "tap SceneMenuBack(Clone)", "wait 3");
+            Assert.NotNull(GameObject.Find("Music_TitleTrack"));
         }
 
         [Fact]

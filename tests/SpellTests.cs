@@ -72,7 +72,7 @@ namespace Tests
             Assert.Equal("P1 Rook", At(3, 4));
             Assert.Equal(1, scenario.GetActivePlayerID());
             Run("tap ChessPiece P2 Queen 3-5", "wait 8");
-            Assert.EndsWith("Player 1: Rook 3,4 moves to 3,5\nPlayer 2: Rook captures Queen at 3,5\nPlayer 2: Pawn 2,4 moves to 2,3\n", scenario.moveLog);
+            Assert.EndsWith("Player 1: Rook 3,4 moves to 3,5\nPlayer 1: Rook captures Queen at 3,5\nPlayer 2: Pawn 2,4 moves to 2,3\n", scenario.moveLog);
             Assert.Equal(2, Energy());
         }
 
@@ -87,6 +87,8 @@ namespace Tests
             Assert.Contains("Select one of your Pawns", Prompt());
             Run("tap ChessPiece P1 Pawn 5-0", "wait 1");
             Assert.Equal(5, GameObject.Find("ChangePiece(Clone)").GetComponentsInChildren<ChangePieceSelectModel>().Length);
+            // The menu shows the profile's set, Light after a reset.
+            Assert.Equal("Light", GameObject.Find("KnightDisplay(Clone)").renderer.sharedMaterial.name);
             Run("tap KnightDisplay(Clone)", "wait 0.5");
             Assert.Null(GameObject.Find("ChangePiece(Clone)"));
             Assert.NotNull(GameObject.Find("CINE_Upgrade(Clone)"));

@@ -98,6 +98,9 @@ namespace Tests
             Assert.Equal(PieceType.King, king.pieceType);
             Assert.Equal(2, king.playerID);
             Assert.Equal(king.transform.position, GameObject.Find("BoardCamera").transform.position);
+            // Without the game's icons, a shot won from the debug menu still ends the game.
+            Assert.DoesNotContain("Exception", Run("key U I O", "key W", "wait 1"));
+            Assert.Equal(0, Scenario().GetActivePlayerID());
         }
     }
 }

@@ -87,7 +87,9 @@ namespace Tests
             Follow(script);
             Assert.Contains(lastPage, Text("TextCard(Clone)", "TextCard Text"));
             Assert.Equal((int)SceneStatus.Completed, PlayerPrefs.GetInt(scene));
-            Assert.Contains("Loaded level " + next, Run("tap ButtonOK(Clone)", "wait 3"));
+            string exit = Run("tap ButtonOK(Clone)", "wait 3");
+            Assert.Contains("Loaded level " + next, exit);
+            Assert.DoesNotContain("Exception", exit);
         }
 
         [Fact]

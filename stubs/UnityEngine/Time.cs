@@ -32,7 +32,10 @@ namespace UnityEngine
 
         internal static bool TakeFixedStep()
         {
+            deltaTime = Engine.FrameStep * timeScale;
             if (fixedAccumulator < fixedDeltaTime - 1e-6f) return false;
+            // As in Unity, deltaTime read in FixedUpdate is the fixed step.
+            deltaTime = fixedDeltaTime;
             fixedAccumulator -= fixedDeltaTime;
             fixedTime += fixedDeltaTime;
             return true;
