@@ -103,7 +103,7 @@ namespace Tests
             Run("wait 0.1");
             scenario.EnterScenarioState(ScenarioState.TurnStart);
             Run("tap ChessPiece P1 Rook 3-2", "wait 0.5", "tap ChessPiece P2 King 3-3", "wait 4");
-            Assert.Single(scenario.moveLog.Split('\n').Where(l => l.Contains("captures King")));
+            Assert.Single(scenario.moveLog.Split('\n'), l => l.Contains("captures King"));
         }
 
         [Fact]
