@@ -51,12 +51,12 @@ public class ButtonOK : MonoBehaviour
 		{
 			// Both factors run 0..1 with a period of 1/0.75 ≈ 1.33 s; sine and cosine keep X and Y
 			// a quarter cycle apart so the button wobbles rather than grows evenly.
-			float access_0 = (0.5f + (Mathf.Sin(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
-			float access_1 = (0.5f + (Mathf.Cos(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
+			float pulseX = (0.5f + (Mathf.Sin(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
+			float pulseY = (0.5f + (Mathf.Cos(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
 
 			// Scale stays between 90% and 100% of the base, e.g. base 100 gives 90..100.
-			float newX = (0.9f * baseX) + (0.1f * baseX * access_0);
-			float newY = (0.9f * baseY) + (0.1f * baseY * access_1);
+			float newX = (0.9f * baseX) + (0.1f * baseX * pulseX);
+			float newY = (0.9f * baseY) + (0.1f * baseY * pulseY);
 		
 			transform.localScale = new Vector3(newX, newY, 1);
 		}

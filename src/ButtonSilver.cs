@@ -24,11 +24,11 @@ public class ButtonSilver : MonoBehaviour
 	private void Update()
 	{
 		// Same pulse as ButtonOK: 90..100% of base scale, X and Y a quarter cycle apart.
-		float access_0 = (0.5f + (Mathf.Sin(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
-		float access_1 = (0.5f + (Mathf.Cos(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
+		float pulseX = (0.5f + (Mathf.Sin(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
+		float pulseY = (0.5f + (Mathf.Cos(Time.timeSinceLevelLoad * Mathf.PI * 1.5f) * 0.5f));
 
-		float newX = (0.9f * baseX) + (0.1f * baseX * access_0);
-		float newY = (0.9f * baseY) + (0.1f * baseY * access_1);
+		float newX = (0.9f * baseX) + (0.1f * baseX * pulseX);
+		float newY = (0.9f * baseY) + (0.1f * baseY * pulseY);
 		
 		transform.localScale = new Vector3(newX, newY, 1);
 
