@@ -43,7 +43,7 @@ public class BoardSpaceIntro : MonoBehaviour
 		//Start waitng to start the moving - based off the ups and downs
 		isWaiting = true;	//this will be turned off in Update() - must call it each frame
 		// Example: mirrored x = 7, y = 0 gives 0.7 + sin(1)·0.7 ≈ 1.29 seconds.
-		delayTimer = (x + y) * 0.1f + Mathf.Sin ((float)x / 7f) * 0.7f;
+		delayTimer = (x + y) * 0.1f + Mathf.Sin (x / 7f) * 0.7f;
 	}
 	
 	void Update ()

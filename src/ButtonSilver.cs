@@ -70,7 +70,7 @@ public class ButtonSilver : MonoBehaviour
         // Place this screen space indicator on the top of the given unit.
 
         // 1 - Get position of 3D game object in screen space.
-        Vector2 screenPos = (Vector2)Camera.main.WorldToScreenPoint(this.worldPosition);
+        Vector2 screenPos = Camera.main.WorldToScreenPoint(this.worldPosition);
 
         // 2 - Adjust for our inaccurate screen size approximations.
         float halfDifferenceX = -( ( (Screen.width - 800) ) * 0.5f );

@@ -17,7 +17,7 @@ public class ChangePieceSelectModel : MonoBehaviour
 	void Start () 
 	{
 		menuCamera = GameObject.Find("MenuCamera").GetComponent<Camera>();
-        scenario = GameObject.Find("Scenario").GetComponent<Scenario>() as Scenario;
+        scenario = GameObject.Find("Scenario").GetComponent<Scenario>();
 	}
 
 	void Update () 

@@ -1350,7 +1350,7 @@ public abstract class ChessPiece : MonoBehaviour {
 				}
 
 				// If I am not moving my King, only allow moves that block my King from being threatened
-				if (!((UnityEngine.Object)this).Equals(myKing)) {
+				if (!this.Equals(myKing)) {
 					// The threat's capture path includes the king's own square, so a move onto the
 					// king's square would also count as blocking.
 					foreach (PotentialMove blockingMove in pieceThreateningKing.GetCapturePathToXY(myKing.GetX(), myKing.GetY())) {

@@ -325,7 +325,7 @@ public class Commander : MonoBehaviour
         {
 
             // The int overload of Random.Range excludes the maximum, so the index is always valid.
-            int randomMoveIndex = (int)UnityEngine.Random.Range( 0, finalMoveSelection.Count );
+            int randomMoveIndex = UnityEngine.Random.Range( 0, finalMoveSelection.Count );
             PotentialMove  finalMove = (PotentialMove)finalMoveSelection[randomMoveIndex];
             ChessPiece pieceToMove = finalMove.piece;
             scenario.SetActiveChessPiece( pieceToMove );

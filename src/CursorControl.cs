@@ -84,7 +84,7 @@ public class CursorControl : MonoBehaviour
 
         if (GameObject.Find("Scenario"))
         {
-            scenario = GameObject.Find("Scenario").GetComponent<Scenario>() as Scenario;
+            scenario = GameObject.Find("Scenario").GetComponent<Scenario>();
         }
 	}
 

@@ -335,8 +335,7 @@ public class DemoMenu : MonoBehaviour
 		switch (parameter)
 		{
 			case "New Game":
-				DialogGeneric temp1 = ((GameObject)Instantiate(this.DialogNewGame)).GetComponent<DialogGeneric>();
-				temp1.OpenMenu();
+				((GameObject)Instantiate(this.DialogNewGame)).GetComponent<DialogGeneric>().OpenMenu();
 				break;
 			case "Continue":
 				LoadMenu();

@@ -23,7 +23,7 @@ public class King : ChessPiece
 	
 	public override ArrayList GetMoveList ()
 	{
-		return (ArrayList)moveList;
+		return moveList;
 	}
 	
 	protected override void OnAwake()
@@ -155,8 +155,7 @@ public class King : ChessPiece
 	public override bool CanCaptureXY (int targetX, int targetY)
 	{
 		// targetX, targetY
-		ArrayList list = (ArrayList)moveList;
-		foreach (PotentialMove move in list) 
+		foreach (PotentialMove move in moveList) 
 		{
 			if(move.x == targetX && move.y == targetY) return true;
 		}

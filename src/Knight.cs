@@ -31,7 +31,7 @@ public class Knight : ChessPiece
 
 	public override ArrayList GetMoveList ()
 	{
-		return (ArrayList)moveList;
+		return moveList;
 	}
 
 	protected override void ShowMoveOptions()
@@ -96,8 +96,7 @@ public class Knight : ChessPiece
 	public override bool CanCaptureXY (int targetX, int targetY)
 	{
 		// targetX, targetY
-		ArrayList list = (ArrayList)moveList;
-		foreach (PotentialMove move in list) 
+		foreach (PotentialMove move in moveList) 
 		{
 			if(move.x == targetX && move.y == targetY) return true;
 		}

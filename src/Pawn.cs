@@ -53,7 +53,7 @@ public class Pawn : ChessPiece
 	
 	public override ArrayList GetMoveList ()
 	{
-		return (ArrayList)moveList;
+		return moveList;
 	}
 	
 	protected override void ShowMoveOptions()

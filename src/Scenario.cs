@@ -1071,7 +1071,7 @@ public abstract class Scenario : MonoBehaviour {
 	
 	// Public Methods
 	protected ScenarioPiece AddPiece(PieceType pieceType, int x, int y, int playerID, PieceEffect pieceEffect) {
-		ScenarioPiece scenarioPiece = (ScenarioPiece)ScriptableObject.CreateInstance<ScenarioPiece>();
+		ScenarioPiece scenarioPiece = ScriptableObject.CreateInstance<ScenarioPiece>();
 		scenarioPiece.Set(playerID, pieceType, x, y, pieceEffect);
 		scenarioPieces.Add(scenarioPiece);
 		moveLog += "Player " + playerID + ": " + pieceType.ToString() + " starts at " + x + "," + y + "\n";

@@ -21,7 +21,7 @@ public class SeaFoam : MonoBehaviour {
 		for (int i=0;i<particleCount;i++) {
 			// This divides i by 2π rather than mapping i onto a circle; Update recomputes every
 			// position anyway.
-			float angle =((float)i/(Mathf.PI*2));
+			float angle =(i/(Mathf.PI*2));
 			points[i].position = this.transform.position;
 			float dist = baseDistance + Random.Range (-variableDistance, variableDistance);
 			points[i].position += Vector3.left *  Mathf.Cos(angle)*dist;
