@@ -29,13 +29,13 @@ public class BA_Riptide : BossAbility {
 	/// row 2 wins. Ties keep the lowest row, and no pieces gives -1.
 	/// </summary>
 	private int GetTargetRow() {
-		int scenarioHeight = GetComponent<ChessPiece>().GetY();
-		if (scenarioHeight == 0) {
+		int captainY = GetComponent<ChessPiece>().GetY();
+		if (captainY == 0) {
 			return -1;
 		}
-		int[] rows = new int[scenarioHeight];
+		int[] rows = new int[captainY];
 		foreach (ChessPiece chessPiece in scenario.GetAllPiecesForPlayer(1)) {
-			if (chessPiece.GetY() <= scenarioHeight - 1) {
+			if (chessPiece.GetY() <= captainY - 1) {
 				rows[chessPiece.GetY()]++;
 			}
 		}
@@ -90,13 +90,13 @@ public class BA_Riptide : BossAbility {
 								int piecesThatWillMove = 0;
 								// If every square from here up to the boss is full, nothing in
 								// that column can shift, so the column is left alone.
-								int spacesAboveCaptain = captainY - y;
+								int spacesBelowCaptain = captainY - y;
 								for (int y2 = y; y2 < captainY; y2++) { //Checking spaces below the boss to see how many are occupied
 									if (scenario.GetPieceAtXY(x, y2)) {
 										piecesThatWillMove++;
 									}
 								}
-								if (piecesThatWillMove == spacesAboveCaptain) {
+								if (piecesThatWillMove == spacesBelowCaptain) {
 									spacesToMove[x] = false; //All spaces up to the boss will not move
 								}
 							}
