@@ -32,8 +32,8 @@ namespace Player
             Make.Text(Make.Child(parent, prefix + " Shadow", 0, 0, -0.1f), text);
         }
 
-        /// <summary>A pulsing ButtonGeneric; its copies enter the stage where they are made.</summary>
-        /// <summary>A script that places the button goes first, so that its Awake runs before the slide's.</summary>
+        /// <summary>A pulsing ButtonGeneric; its copies enter the stage where they are made. A script that places the
+        /// button goes first, so that its Awake runs before the slide's.</summary>
         public static GameObject ButtonGeneric(string name, float w, float h, string parameter = "", string text = "",
             bool enterAtStart = true, EntranceStyle from = EntranceStyle.FromBottom, System.Type placer = null)
         {

@@ -100,8 +100,11 @@ namespace Player
                 foam.AddComponent<ParticleSystem>();
                 foam.AddComponent<SeaFoam>();
             }
-            if (TrailerScenes.ContainsKey(scene)) Make.Object("LoadNextTrailerScene").AddComponent<LoadNextTrailerScene>();
-            if (TrailerScenes.ContainsKey(scene)) TrailerShot(scene, scenario);
+            if (TrailerScenes.ContainsKey(scene))
+            {
+                Make.Object("LoadNextTrailerScene").AddComponent<LoadNextTrailerScene>();
+                TrailerShot(scene, scenario);
+            }
             if (scene == "C5 HarborKnight") TransitionObjects(prefabs);
         }
 
