@@ -1694,9 +1694,9 @@ public abstract class ChessPiece : MonoBehaviour {
 		if (!DoesXYHaveDiagonalPathToXY(x, y, boardX, boardY)) {
 			return false;
 		}
-		ArrayList spaces = GetChessPiecesBetweenXYAndXY(x, y, boardX, boardY);
+		ArrayList blockingPieces = GetChessPiecesBetweenXYAndXY(x, y, boardX, boardY);
 		// Any piece between the two squares blocks a diagonal capture.
-		if (spaces.Count > 0) {
+		if (blockingPieces.Count > 0) {
 			return false;
 		}
 		return true;

@@ -36,11 +36,11 @@ public class ChessPieceIntro : MonoBehaviour
 
 		// the delay before chess pieces come down
 		// they need to hide underneath the board
-		float dropHeight = 0.2f;
-		if(dropDown == false) dropHeight=0f;
+		float dropDelay = 0.2f;
+		if(dropDown == false) dropDelay=0f;
 		// The delay grows with board position so pieces fall in a wave; e.g. x 7, y 0 with
 		// dropDown waits 0.2 + 0.7 + sin(1)·0.7 ≈ 1.49 s.
-		delayTimer = dropHeight + ( (x) + (y) )*0.1f + Mathf.Sin(x/7f) * 0.7f;
+		delayTimer = dropDelay + ( (x) + (y) )*0.1f + Mathf.Sin(x/7f) * 0.7f;
 	}
 
 

@@ -457,8 +457,8 @@ public class GameActor : MonoBehaviour
 			{
 				// Lerps from the step start; translating by the difference reaches the same point
 				// as setting position.
-				Vector3 delta = startMovePosition + this.pctToDestination * this.deltaMovePosition;
-				transform.Translate(delta - this.transform.position, Space.World);
+				Vector3 stepPosition = startMovePosition + this.pctToDestination * this.deltaMovePosition;
+				transform.Translate(stepPosition - this.transform.position, Space.World);
 			}
 			else
 			{

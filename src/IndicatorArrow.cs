@@ -7,12 +7,12 @@ public class IndicatorArrow : MonoBehaviour {
 	private float bounceDistance = 8;
 	public void PointAtGameObjectInScene(GameObject targetObject) {
 		
-		Bounds pieceRoot = targetObject.GetComponent<MeshFilter>().mesh.bounds;
+		Bounds meshBounds = targetObject.GetComponent<MeshFilter>().mesh.bounds;
 		worldPosition = targetObject.transform.position;
 		// The mesh's Z bounds are used as height, which matches Z-up models.
-		worldPosition += Vector3.up * pieceRoot.center.z; //vertical pivot, no orient
-        worldPosition += Vector3.up * (pieceRoot.extents.z * targetObject.transform.localScale.z); //local unit size
-		worldPosition += Vector3.forward * (pieceRoot.extents.y*targetObject.transform.localScale.y) * 0.75f;
+		worldPosition += Vector3.up * meshBounds.center.z; //vertical pivot, no orient
+        worldPosition += Vector3.up * (meshBounds.extents.z * targetObject.transform.localScale.z); //local unit size
+		worldPosition += Vector3.forward * (meshBounds.extents.y*targetObject.transform.localScale.y) * 0.75f;
 		
 	}
 	

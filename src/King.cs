@@ -64,20 +64,18 @@ public class King : ChessPiece
 		{
 			// for each move in moveList, is any enemy piece able to move into that tile?
 			string KMstr = gameObject.name + " move to " + move.x + "," + move.y + "? ";
-			// Despite its name, true here means no enemy can reach the square, so the move is
-			// kept.
-			bool isInBadSpot = true;
+			bool isSafeSquare = true;
 			foreach (ChessPiece enemyPiece in scenario.GetAllChessPiecesForPlayer(otherPlayerID)) 
 			{
 				// if any pieces can capture them, they are at a bad location.
 				if(enemyPiece.CanCaptureChessPieceIfItMovedToXY(this, move.x, move.y))
 				{
 					KMstr += enemyPiece.gameObject.name + " can capture me if I move here";
-					isInBadSpot = false;
+					isSafeSquare = false;
 				}
 			}
 			
-			if(isInBadSpot)
+			if(isSafeSquare)
 			{
 				// okay, we can move there...
 				trulyFinalMoveList.Add(move);

@@ -21,8 +21,8 @@ public class MenuCloud : MonoBehaviour
 	{
 		// This is the right edge of an 800-wide stage centred on the screen. At 1024 wide it is
 		// 800 + 112 = 912, so a cloud resets just past that edge plus half its width.
-		float resetWidth = 800 + (Screen.width - 800) * 0.5f;
-		resetPosition = new Vector3(resetWidth + transform.localScale.x * 0.5f - 1f, transform.position.y, transform.position.z);
+		float resetX = 800 + (Screen.width - 800) * 0.5f;
+		resetPosition = new Vector3(resetX + transform.localScale.x * 0.5f - 1f, transform.position.y, transform.position.z);
 	}
 	
 	void Update()

@@ -140,11 +140,11 @@ public class Metrics : MonoBehaviour {
 	{
 		// With no starting allies this is a float division by zero, which gives NaN or Infinity
 		// rather than an exception.
-		float f = (float)remainingPieces[0] / (float)startingPieces[0];
+		float piecesRetained = (float)remainingPieces[0] / (float)startingPieces[0];
 		
-		Debug.Log ("GetPiecesRetainedPercentage: " + f);
+		Debug.Log ("GetPiecesRetainedPercentage: " + piecesRetained);
 		
-		return f;
+		return piecesRetained;
 	}
 	
 	public int GetEnemyRemaining()

@@ -39,10 +39,10 @@ public class PawnProjectile : MonoBehaviour
 		{
 			deathTimer -= Time.deltaTime;
 			// Alpha fades from 1 to 0 over deathTimerMax seconds before the object is destroyed.
-			float scaleMotion = deathTimer/deathTimerMax;
+			float alpha = deathTimer/deathTimerMax;
 			foreach (Material item in renderer.materials) {
 				Color newColor = item.color;
-				newColor.a = scaleMotion;
+				newColor.a = alpha;
 				item.color = newColor;
 			}
 

@@ -37,9 +37,9 @@ public class QuitChessHeroes : MonoBehaviour
 		// These values pin the button to the top-right corner of an 800x600 stage centred on the
 		// screen. At 1024x768 the corner is at (912, 684), and half the button's scale is
 		// subtracted so it fits inside.
-		float stageWidth = (Screen.width + 800) * 0.5f;
-		float stageHeight = 600f + (Screen.height - 600) * 0.5f;
-		transform.position = new Vector3(stageWidth - transform.localScale.x * 0.5f, stageHeight - transform.localScale.y * 0.5f, transform.position.z);
+		float xPos = (Screen.width + 800) * 0.5f;
+		float yPos = 600f + (Screen.height - 600) * 0.5f;
+		transform.position = new Vector3(xPos - transform.localScale.x * 0.5f, yPos - transform.localScale.y * 0.5f, transform.position.z);
 		
 		hintText = "Progress is saved after each scenario is completed.";
 		// The dialog closes itself after 10 seconds, and the hint appears after 0.75 seconds.

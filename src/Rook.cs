@@ -235,10 +235,10 @@ public class Rook : ChessPiece {
     /// pawn on x-2 stops it.
     /// </summary>
     protected ArrayList GetTargetsForRookSpecialMove() {
-        ArrayList pm = new ArrayList();
+        ArrayList targets = new ArrayList();
         if (x != 0) {
             for (int xTemp = x - 1; xTemp >= 0; xTemp--) {
-                if (AddCaptureMoveForXY(this, pm, xTemp, y) == true) {
+                if (AddCaptureMoveForXY(this, targets, xTemp, y) == true) {
                     break;
                 } else {
                     ChessPiece theChessPieceAtXY = scenario.GetPieceAtXY(xTemp, y);
@@ -256,7 +256,7 @@ public class Rook : ChessPiece {
         }
         if (x != scenario.GetSizeX() - 1) {
             for (int xTemp = x + 1; xTemp < scenario.GetSizeX(); xTemp++) {
-                if (AddCaptureMoveForXY(this, pm, xTemp, y) == true) {
+                if (AddCaptureMoveForXY(this, targets, xTemp, y) == true) {
                     break;
                 } else {
                     ChessPiece theChessPieceAtXY = scenario.GetPieceAtXY(xTemp, y);
@@ -274,7 +274,7 @@ public class Rook : ChessPiece {
         }
         if (y != scenario.GetSizeY() - 1) {
             for (int yTemp = y + 1; yTemp < scenario.GetSizeY(); yTemp++) {
-                if (AddCaptureMoveForXY(this, pm, x, yTemp) == true) {
+                if (AddCaptureMoveForXY(this, targets, x, yTemp) == true) {
                     break;
                 } else {
                     ChessPiece theChessPieceAtXY = scenario.GetPieceAtXY(x, yTemp);
@@ -292,7 +292,7 @@ public class Rook : ChessPiece {
         }
         if (y != 0) {
             for (int yTemp = y - 1; yTemp >= 0; yTemp--) {
-                if (AddCaptureMoveForXY(this, pm, x, yTemp) == true) {
+                if (AddCaptureMoveForXY(this, targets, x, yTemp) == true) {
                     break;
                 } else {
                     ChessPiece theChessPieceAtXY = scenario.GetPieceAtXY(x, yTemp);
@@ -308,7 +308,7 @@ public class Rook : ChessPiece {
                 }
             }
         }
-        return pm;
+        return targets;
     }
     
     /// <summary>

@@ -391,8 +391,8 @@ public abstract class Scenario : MonoBehaviour {
 			break;
 			case ScenarioState.IntroFailCondition:
 				if (!specialFailCondition.Equals(SpecialFailCondition.None)) {
-					GameObject winCondition = (GameObject)Instantiate(scenarioObjects.AboutCondition);
-					winCondition.GetComponent<AboutCondition>().ShowHelpForSpecialFailCondition(specialFailCondition);
+					GameObject failCondition = (GameObject)Instantiate(scenarioObjects.AboutCondition);
+					failCondition.GetComponent<AboutCondition>().ShowHelpForSpecialFailCondition(specialFailCondition);
 				}
 			break;
 			case ScenarioState.IntroWinCondition:
@@ -985,18 +985,16 @@ public abstract class Scenario : MonoBehaviour {
 			case ScenarioState.WaitingForChangePiece:
 				if (eventData != null) {
 					GameObject.Find("ChangePiece(Clone)").GetComponent<ChangePiece>().CloseMenu();
-					// These locals hide the originX and originY fields. The field values are
-					// reached through this. on the Spawn call.
-					int originX = activeChessPiece.GetX();
-					int originY = activeChessPiece.GetY();
+					int pieceX = activeChessPiece.GetX();
+					int pieceY = activeChessPiece.GetY();
 					// The old piece leaves the grid before the new one is spawned on the same
 					// square.
-					ClearSpaceAtXY(originX, originY);
+					ClearSpaceAtXY(pieceX, pieceY);
 					Destroy(activeChessPiece.gameObject);
-					ScenarioPiece newScenarioPiece = AddPiece(eventData.pieceType, originX, originY, 1);
-					chessPiece[originX, originY] = newScenarioPiece.Spawn(scenarioObjects, this.originX, this.originY, false);
-					chessPiece[originX, originY].CreateInitialMoveList();
-					StartSpecialMoveCinematic(chessPiece[originX, originY], SpecialMoveCinematicType.Upgrade);
+					ScenarioPiece newScenarioPiece = AddPiece(eventData.pieceType, pieceX, pieceY, 1);
+					chessPiece[pieceX, pieceY] = newScenarioPiece.Spawn(scenarioObjects, this.originX, this.originY, false);
+					chessPiece[pieceX, pieceY].CreateInitialMoveList();
+					StartSpecialMoveCinematic(chessPiece[pieceX, pieceY], SpecialMoveCinematicType.Upgrade);
 				}
 				else if (!GameObject.Find("ChangePiece(Clone)")) {
 					spells.RefundSpell(activeSpell);
@@ -1052,9 +1050,9 @@ public abstract class Scenario : MonoBehaviour {
 				// High spaces keep their prefab's height and skip SetHeight. Normal spaces start
 				// at y = -1 and then take boardSpaceHeight.
 				if (IsBoardSpaceHigh(i, j)) {
-					GameObject tempBoardSpace = (GameObject)Instantiate(HighSpace, new Vector3(originX + i, HighSpace.transform.position.y, originY + j), HighSpace.transform.rotation);
-					tempBoardSpace.transform.parent = transform;
-					boardSpace[i, j] = tempBoardSpace.GetComponent<BoardSpace>();
+					GameObject highSpace = (GameObject)Instantiate(HighSpace, new Vector3(originX + i, HighSpace.transform.position.y, originY + j), HighSpace.transform.rotation);
+					highSpace.transform.parent = transform;
+					boardSpace[i, j] = highSpace.GetComponent<BoardSpace>();
 					boardSpace[i, j].SetXY(i, j, animateBoardCreation);
 					boardSpace[i, j].gameObject.renderer.enabled = showBoardPieces;
 					continue;
@@ -1085,13 +1083,13 @@ public abstract class Scenario : MonoBehaviour {
 	protected void CreatePieces(int playerID) {
 		foreach (ScenarioPiece scenarioPiece in scenarioPieces) {
 			if (scenarioPiece.playerID == playerID) {
-				bool readyToPlay = false;
-				// Pieces spawn already ready in tutorials and animated boards. Otherwise they
-				// become ready on their own, which AddPieces waits for.
+				bool dropDown = false;
+				// Pieces drop onto the board in tutorials and animated boards and are ready once
+				// they land. Otherwise they are ready at once.
 				if (isTutorial || animateBoardCreation) {
-					readyToPlay = true;
+					dropDown = true;
 				}
-				chessPiece[scenarioPiece.x, scenarioPiece.y] = scenarioPiece.Spawn (scenarioObjects, originX, originY, readyToPlay);
+				chessPiece[scenarioPiece.x, scenarioPiece.y] = scenarioPiece.Spawn (scenarioObjects, originX, originY, dropDown);
 				Metrics.Instance.AddStartingPiece(playerID);
 				// With dropEnemyPiecesFirst, player 1's pieces hold until signalled, so player 2's
 				// pieces land first.
@@ -1641,7 +1639,7 @@ public abstract class Scenario : MonoBehaviour {
 	
 	public bool CheckForGameEndingEvent() {
 		bool gameOver = false;
-		ChessPiece darkKing = GetKingForPlayer(1);
+		ChessPiece player1King = GetKingForPlayer(1);
 		int enemyPieceCount = 0;
 		for (int y = 0; y < sizeY; y++) {
 			for (int x = 0; x < sizeX; x++) {
@@ -1657,7 +1655,7 @@ public abstract class Scenario : MonoBehaviour {
 			gameOver = true;
 			EnterScenarioState(ScenarioState.GameOver);
 		}
-		else if (darkKing == null && !player1StartsWithNoKing) {
+		else if (player1King == null && !player1StartsWithNoKing) {
 			winnerPlayerID = 2;
 			Debug.Log("Loss: No more king");
 			gameOver = true;
@@ -1668,8 +1666,8 @@ public abstract class Scenario : MonoBehaviour {
 		if (winnerPlayerID == 0) {
 			switch (specialWinCondition) {
 				case SpecialWinCondition.CaptureKing:
-					ChessPiece lightKing = GetKingForPlayer(2);
-					if (lightKing == null) {
+					ChessPiece player2King = GetKingForPlayer(2);
+					if (player2King == null) {
 						winnerPlayerID = 1;
 						gameOver = true;
 						EnterScenarioState(ScenarioState.GameOver);
@@ -1677,7 +1675,7 @@ public abstract class Scenario : MonoBehaviour {
 					break;
 				case SpecialWinCondition.ReachHomeRow:
 					// ReachHomeRow means player 1's king stands on the last row, y = sizeY - 1.
-					if (darkKing && darkKing.GetY() == sizeY - 1) {
+					if (player1King && player1King.GetY() == sizeY - 1) {
 						winnerPlayerID = 1;
 						gameOver = true;
 						EnterScenarioState(ScenarioState.GameOver);

@@ -23,7 +23,7 @@ public class ScenarioPiece : ScriptableObject {
 	/// Clones the prefab for pieceType at the origin and then places it on the board at x, y
 	/// relative to originX, originY.
 	/// </summary>
-	public ChessPiece Spawn ( ScenarioObjects scenarioObjects, float originX, float originY, bool waitingForMissionUI ) {
+	public ChessPiece Spawn ( ScenarioObjects scenarioObjects, float originX, float originY, bool dropDown ) {
 		
 		ChessPiece chessPiece = null;
 		
@@ -55,7 +55,7 @@ public class ScenarioPiece : ScriptableObject {
 		
 		// Placement comes first, then owner, then effect, the order in which they are set on the
 		// new piece.
-		chessPiece.StartAtXY (x, y, originX, originY, waitingForMissionUI);
+		chessPiece.StartAtXY (x, y, originX, originY, dropDown);
 		
 		chessPiece.SetPlayer ( playerID );
 		

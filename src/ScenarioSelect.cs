@@ -58,13 +58,12 @@ public class ScenarioSelect : MonoBehaviour
         ScenarioSelectShadow.transform.localScale *= cardScale;
         ScenarioSelectShadow.transform.parent = transform;
 
-        // Card grid offsets: columns at ±390. Rows are at 213, -47 and -307, so the top row reuses
-        // the largeAmountX value as its y.
-        float smallAmountX = 390.0f * cardScale;
-        float largeAmountX = 213.0f * cardScale;
+        // Card grid offsets: columns at ±390, rows at 213, -47 and -307.
+        float columnOffsetX = 390.0f * cardScale;
+        float topRowY = 213.0f * cardScale;
 
-        float smallAmountY = -47.0f * cardScale;
-        float largeAmountY = -307.0f * cardScale;
+        float middleRowY = -47.0f * cardScale;
+        float bottomRowY = -307.0f * cardScale;
 
         float cardZ = -20;
 
@@ -72,42 +71,42 @@ public class ScenarioSelect : MonoBehaviour
         scenarioCards = new ScenarioCard[6];
 
         scenarioCards[0] = ((GameObject)Instantiate(ScenarioCardObject,
-                                                    position + new Vector3(-smallAmountX, largeAmountX, cardZ),
+                                                    position + new Vector3(-columnOffsetX, topRowY, cardZ),
                                                     Quaternion.identity)).GetComponent<ScenarioCard>();
         scenarioCards[0].Initialize("The Vanishing Court", 1, 3, 3,
                                     "This is the first mission.\nIt is easy!",
                                     false, this);
 
         scenarioCards[1] = ((GameObject)Instantiate(ScenarioCardObject,
-                                                    position + new Vector3(smallAmountX, largeAmountX, cardZ),
+                                                    position + new Vector3(columnOffsetX, topRowY, cardZ),
                                                     Quaternion.identity)).GetComponent<ScenarioCard>();
         scenarioCards[1].Initialize("Breakthrough", 1, 3, 2,
                                     "Text text text\nHey there pal!\nAnd more!\nShoowop doo\nhoootie hoo",
                                     false, this);
 
         scenarioCards[2] = ((GameObject)Instantiate(ScenarioCardObject,
-                                                    position + new Vector3(-smallAmountX, smallAmountY, cardZ),
+                                                    position + new Vector3(-columnOffsetX, middleRowY, cardZ),
                                                     Quaternion.identity)).GetComponent<ScenarioCard>();
         scenarioCards[2].Initialize("Getting Started", 1, 3, 1,
                                     "More test text",
                                     false, this);
 
         scenarioCards[3] = ((GameObject)Instantiate(ScenarioCardObject,
-                                                    position + new Vector3(smallAmountX, smallAmountY, cardZ),
+                                                    position + new Vector3(columnOffsetX, middleRowY, cardZ),
                                                     Quaternion.identity)).GetComponent<ScenarioCard>();
         scenarioCards[3].Initialize("Hopes and Dreams", 1, 3, 2,
                                     "Still testing!",
                                     false, this);
 
         scenarioCards[4] = ((GameObject)Instantiate(ScenarioCardObject,
-                                                    position + new Vector3(-smallAmountX, largeAmountY, cardZ),
+                                                    position + new Vector3(-columnOffsetX, bottomRowY, cardZ),
                                                     Quaternion.identity)).GetComponent<ScenarioCard>();
         scenarioCards[4].Initialize("Against the Wall", 1, 3, 0,
                                     "Yup. Works.",
                                     false, this);
 
         scenarioCards[5] = ((GameObject)Instantiate(ScenarioCardObject,
-                                                    position + new Vector3(smallAmountX, largeAmountY, cardZ),
+                                                    position + new Vector3(columnOffsetX, bottomRowY, cardZ),
                                                     Quaternion.identity)).GetComponent<ScenarioCard>();
         scenarioCards[5].Initialize("The Pawn King", 99, 99, 0,
                                     "How what who?",

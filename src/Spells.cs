@@ -114,10 +114,10 @@ public class Spells : MonoBehaviour {
 		transform.Find("DialogText").renderer.enabled = !scenario.HideUI();
 		// Each button after the first moves 16 units left so the buttons overlap, and each one is
 		// placed 0.1 further in z to set the draw order.
-		float moveEnergyBarTo = transform.localScale.x - 17 + screenEdgeLeft;
+		float buttonRowStartX = transform.localScale.x - 17 + screenEdgeLeft;
 		for (int index = 0; index < spellButtons.Length; index++) {
 			if (spellButtons[index] == null) {
-				Vector3 position = new Vector3(index * -16 + moveEnergyBarTo + SpellButton.transform.localScale.x * (index+0.5f), screenEdgeBottom + SpellButton.transform.localScale.y * 0.5f, SpellButton.transform.position.z + index*0.1f);
+				Vector3 position = new Vector3(index * -16 + buttonRowStartX + SpellButton.transform.localScale.x * (index+0.5f), screenEdgeBottom + SpellButton.transform.localScale.y * 0.5f, SpellButton.transform.position.z + index*0.1f);
 				spellButtons[index] = ((GameObject) Instantiate(SpellButton, position, SpellButton.transform.rotation)).GetComponent<SpellButton>();
 				spellButtons[index].SetSpell(spell, index, this);
 				spellButtons[index].gameObject.renderer.enabled = !scenario.HideUI();
@@ -148,11 +148,10 @@ public class Spells : MonoBehaviour {
 		Vector2 position = new Vector2(spriteX / texture.width, 1 - spriteY / texture.height);
 		// The negative height makes the V coordinate go downward from the row's top edge.
 		Vector2 size = new Vector2(spriteWidth / texture.width, -spriteHeight / texture.height);
-		Vector2 pos = position;
-		uv[0] = pos + new Vector2(size.x*0 ,size.y*1);
-		uv[3] = pos + new Vector2(size.x*1 ,size.y*1);
-		uv[1] = pos + new Vector2(size.x*0 ,size.y*0);
-		uv[2] = pos + new Vector2(size.x*1 ,size.y*0);
+		uv[0] = position + new Vector2(size.x*0 ,size.y*1);
+		uv[3] = position + new Vector2(size.x*1 ,size.y*1);
+		uv[1] = position + new Vector2(size.x*0 ,size.y*0);
+		uv[2] = position + new Vector2(size.x*1 ,size.y*0);
 		mesh.uv = uv;
 	}	
 }
