@@ -298,8 +298,7 @@ public class SceneMenu : MonoBehaviour {
 			// "Castle2".
 			loadScenarioName = sceneName.ToString()+selectedScenarioID.ToString();
 			
-			GameObject o = (GameObject)Instantiate(ToBattle);
-			toBattle = o.GetComponent<ToBattle>();
+			toBattle = ((GameObject)Instantiate(ToBattle)).GetComponent<ToBattle>();
 			toBattle.Activate();
 			
 			AudioUI.Instance.Play(AudioEffectName.ReverseSweep);
@@ -324,12 +323,12 @@ public class SceneMenu : MonoBehaviour {
 	}
 	
 	public void SurveyQuestionAnswered() {
-		GameObject o = (GameObject)Instantiate(scenarioObjects.ButtonOK);
-		o.GetComponent<ButtonOK>().SetParentObject(gameObject);
-		o.GetComponent<ButtonOK>().SetText("Thanks!");
-		o.GetComponent<AnimatedMenuItem>().SetOnStagePosition(new Vector3(400, 300, -4));
-		o.GetComponent<AnimatedMenuItem>().entranceStyle = EntranceStyle.FromBottom;
-		o.GetComponent<AnimatedMenuItem>().EnterStage();
+		GameObject buttonOkSurvey = (GameObject)Instantiate(scenarioObjects.ButtonOK);
+		buttonOkSurvey.GetComponent<ButtonOK>().SetParentObject(gameObject);
+		buttonOkSurvey.GetComponent<ButtonOK>().SetText("Thanks!");
+		buttonOkSurvey.GetComponent<AnimatedMenuItem>().SetOnStagePosition(new Vector3(400, 300, -4));
+		buttonOkSurvey.GetComponent<AnimatedMenuItem>().entranceStyle = EntranceStyle.FromBottom;
+		buttonOkSurvey.GetComponent<AnimatedMenuItem>().EnterStage();
 		
 		state = State.SurveyAnswered;
 	}

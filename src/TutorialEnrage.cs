@@ -34,38 +34,38 @@ public class TutorialEnrage : Scenario {
 		// Each message takes the next index in order, so the steps play strictly in the order they
 		// are created here.
 		int messageIndex = 0;
-		GameObject temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select your Pawn", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Selected, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Capture their Rook", messageIndex++);
+		GameObject instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select your Pawn", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Selected, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Capture their Rook", messageIndex++);
 		// The trailing 0,2 pins the step to the Rook placed at (0,2), so taking the other Rook
 		// does not advance it.
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Captured, 2, 0,2);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Captured, 2, 0,2);
 
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
 		// Energy starts at 2 and this capture adds one, so the later Enrage cast relies on the
 		// energy these scripted steps build up.
-		temp.GetComponent<InstructionalMessage>().SetMessage("Magic energy goes up by one", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForOK ();
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Their captures also add energy", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Magic energy goes up by one", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForOK ();
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Their captures also add energy", messageIndex++);
 		// Scripts the opponent's reply: their Rook at (0,7) takes the Knight at (0,4), which shows
 		// that enemy captures add energy too.
-		temp.GetComponent<InstructionalMessage>().WaitForOpponentCapture (0,7, 0,4);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForOpponentCapture (0,7, 0,4);
 
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select the Enrage spell, below", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForMagicSpell(MagicSpell.Enrage);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select your Bishop", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Bishop, PieceEvent.Selected, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Capture their Rook", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Captured, 2);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Capture their King", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Captured, 2);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select the Enrage spell, below", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForMagicSpell(MagicSpell.Enrage);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select your Bishop", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Bishop, PieceEvent.Selected, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Capture their Rook", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Captured, 2);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Capture their King", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Captured, 2);
 
 	}
 	

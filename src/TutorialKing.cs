@@ -30,24 +30,24 @@ public class TutorialKing : Scenario {
 		pageStrings[1] = "Now you're ready to take\non the Sea King!";
 		
 		int messageIndex = 0;
-		GameObject temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select your "+Profile.Instance.GetKingName(), messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Selected, 1);
+		GameObject instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select your "+Profile.Instance.GetKingName(), messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Selected, 1);
 
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Click a nearby Pawn to Sacrifice it", messageIndex++);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Click a nearby Pawn to Sacrifice it", messageIndex++);
 		// Only the Pawn at (3,4) counts, the one beside the King at (3,3); sacrificing the Pawn at
 		// (2,5) or (5,3) does not advance the step.
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Sacrificed, 1, 3,4);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Sacrificed, 1, 3,4);
 
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Capture their Pawn", messageIndex++);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Capture their Pawn", messageIndex++);
         // The target is the enemy Pawn at (3,6), reachable only while the King moves as a Queen.
-        temp.GetComponent<InstructionalMessage>().WaitForEvent(PieceType.Pawn, PieceEvent.Captured, 2, 3, 6);
+        instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent(PieceType.Pawn, PieceEvent.Captured, 2, 3, 6);
 
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Use this ability to clear the board", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForOK ();
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Use this ability to clear the board", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForOK ();
 		// Set after every message is created so the count equals the number of steps, four here.
 		instructionalMessagesRemaining = messageIndex;
 	}

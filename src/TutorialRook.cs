@@ -27,16 +27,16 @@ public class TutorialRook : Scenario {
 		pageStrings[1] = "Now you're ready to rush\nthe Harbor!";
 		
 		int messageIndex = 0;
-		GameObject temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select your Rook", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Selected, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Take one of your nearby Pawns", messageIndex++);
+		GameObject instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select your Rook", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Selected, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Take one of your nearby Pawns", messageIndex++);
 		// Any of player 1's Pawns counts, either (0,2) or (2,0).
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Sacrificed, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select their King and fire away!", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Captured, 2);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Sacrificed, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select their King and fire away!", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Captured, 2);
 
 		// Equals the three steps created above.
 		instructionalMessagesRemaining = messageIndex;

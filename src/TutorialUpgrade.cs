@@ -34,50 +34,50 @@ public class TutorialUpgrade : Scenario {
 		pageStrings[1] = "Now you're ready to\ntackle the Scarecrow King!";
 
 		int messageIndex = 0;
-		GameObject temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select your Rook", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Selected, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Capture their Rook", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Captured, 2);
+		GameObject instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select your Rook", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Selected, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Capture their Rook", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Captured, 2);
 
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("More Magic needed to Upgrade!", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForOK ();
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select your Rook", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Selected, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Take your Pawn", messageIndex++);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("More Magic needed to Upgrade!", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForOK ();
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select your Rook", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Rook, PieceEvent.Selected, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Take your Pawn", messageIndex++);
 		// Only the Pawn at (4,4) counts; the Pawn at (4,1) stays and is the one later upgraded.
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Sacrificed, 1, 4,4);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Sacrificed, 1, 4,4);
 
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Sacrifices increase Energy, too!", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForOK ();
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Capture their Knight", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Knight, PieceEvent.Captured, 2);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Sacrifices increase Energy, too!", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForOK ();
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Capture their Knight", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Knight, PieceEvent.Captured, 2);
 		
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Select the Upgrade spell", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForMagicSpell(MagicSpell.Upgrade);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-        temp.GetComponent<InstructionalMessage>().SetMessage("Select one of your Pawns", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Selected, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-        temp.GetComponent<InstructionalMessage>().SetMessage("Choose the "+Profile.Instance.GetQueenName(), messageIndex++);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select the Upgrade spell", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForMagicSpell(MagicSpell.Upgrade);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+        instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select one of your Pawns", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Pawn, PieceEvent.Selected, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+        instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Choose the "+Profile.Instance.GetQueenName(), messageIndex++);
 		// The step waits for a transform into a Queen, so choosing any other piece type does not
 		// advance it.
-		temp.GetComponent<InstructionalMessage>().WaitForTransformEvent (PieceType.Queen);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-        temp.GetComponent<InstructionalMessage>().SetMessage("Select your new "+Profile.Instance.GetQueenName(), messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForTransformEvent (PieceType.Queen);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+        instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Select your new "+Profile.Instance.GetQueenName(), messageIndex++);
 		// The step watches for a Queen selection, so it can only finish once the Upgrade above has
 		// made one.
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Queen, PieceEvent.Selected, 1);
-		temp = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
-		temp.GetComponent<InstructionalMessage>().SetMessage("Capture their King", messageIndex++);
-		temp.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Captured, 2);		
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.Queen, PieceEvent.Selected, 1);
+		instructionalMessage = (GameObject)Object.Instantiate(scenarioObjects.InstructionalMessage);
+		instructionalMessage.GetComponent<InstructionalMessage>().SetMessage("Capture their King", messageIndex++);
+		instructionalMessage.GetComponent<InstructionalMessage>().WaitForEvent (PieceType.King, PieceEvent.Captured, 2);		
 
 	}
 	
