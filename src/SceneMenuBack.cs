@@ -7,12 +7,10 @@ public class SceneMenuBack : MonoBehaviour {
 		float offsetX = -((Screen.width-800)*0.5f);
 		float offsetY = -((Screen.height-600)*0.5f);
 		
-		Vector3 v = new Vector3(
+		transform.position = new Vector3(
 			offsetX+transform.localScale.x*0.75f,
 			offsetY+transform.localScale.y*0.75f,
 			transform.position.z
 		);
-		
-		transform.position = v;
 	}
 }

@@ -78,12 +78,11 @@ public class SpecialAbilityIcon : MonoBehaviour
 		Vector2 originUV = new Vector2( originX, originY);
 		Vector2 spriteSizeUV = new Vector2( spriteWidth / texture.width, -spriteHeight / texture.height);
 
-		Vector2 argUVOrigin = originUV;
 		// Needs at least four UV entries, and only indices 0 to 3 are set.
-		newUVs[0] = argUVOrigin + new Vector2(spriteSizeUV.x * 0, spriteSizeUV.y * 1);
-		newUVs[3] = argUVOrigin + new Vector2(spriteSizeUV.x * 1, spriteSizeUV.y * 1);
-		newUVs[1] = argUVOrigin + new Vector2(spriteSizeUV.x * 0, spriteSizeUV.y * 0);
-		newUVs[2] = argUVOrigin + new Vector2(spriteSizeUV.x * 1, spriteSizeUV.y * 0);
+		newUVs[0] = originUV + new Vector2(spriteSizeUV.x * 0, spriteSizeUV.y * 1);
+		newUVs[3] = originUV + new Vector2(spriteSizeUV.x * 1, spriteSizeUV.y * 1);
+		newUVs[1] = originUV + new Vector2(spriteSizeUV.x * 0, spriteSizeUV.y * 0);
+		newUVs[2] = originUV + new Vector2(spriteSizeUV.x * 1, spriteSizeUV.y * 0);
 		targetMesh.uv = newUVs;
 	}
 	

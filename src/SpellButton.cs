@@ -51,14 +51,12 @@ public class SpellButton : MonoBehaviour {
 		Vector2 topLeft = new Vector2(spriteX/t.width,1-(spriteY/t.height));
 		Vector2 spriteSize = new Vector2(spriteWidth/t.width,-spriteHeight/t.height);
 		
-		Vector2 origin = topLeft;
-		
 		// The UV order assumes the mesh's vertices are bottom-left, top-left, top-right,
 		// bottom-right.
-		uvs[0] = origin+new Vector2(spriteSize.x*0,spriteSize.y*1);
-		uvs[3] = origin+new Vector2(spriteSize.x*1,spriteSize.y*1);
-		uvs[1] = origin+new Vector2(spriteSize.x*0,spriteSize.y*0);
-		uvs[2] = origin+new Vector2(spriteSize.x*1,spriteSize.y*0);
+		uvs[0] = topLeft+new Vector2(spriteSize.x*0,spriteSize.y*1);
+		uvs[3] = topLeft+new Vector2(spriteSize.x*1,spriteSize.y*1);
+		uvs[1] = topLeft+new Vector2(spriteSize.x*0,spriteSize.y*0);
+		uvs[2] = topLeft+new Vector2(spriteSize.x*1,spriteSize.y*0);
 		
 		m.uv = uvs;
 	}
