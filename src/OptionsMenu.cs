@@ -227,11 +227,11 @@ public class OptionsMenu : MonoBehaviour {
 
             // The title leaves over 0.75 seconds, longer than the other items' 0.5.
             _textTitle.ExitStage(0.75f);
-            _optionQuit.ExitStage(0.5f);
-            _optionReturn.ExitStage(0.5f);
-            _optionExit.ExitStage(0.5f);
-            _optionRestart.ExitStage(0.5f);
-            _vignette.FadeOut(0.5f);
+            _optionQuit.ExitStage(moveTime);
+            _optionReturn.ExitStage(moveTime);
+            _optionExit.ExitStage(moveTime);
+            _optionRestart.ExitStage(moveTime);
+            _vignette.FadeOut(moveTime);
 
             Destroy(_hintText);
             Destroy(_hintShadow);

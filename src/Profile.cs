@@ -518,7 +518,7 @@ public class Profile : MonoBehaviour {
 		case "Title":
 			// Only an IntroCinematic value of exactly 1 skips the intro; this class only ever
 			// writes 0 there.
-			if (PlayerPrefs.GetInt("IntroCinematic") == 1) {
+			if (PlayerPrefs.GetInt(INTRO_CINEMATIC) == 1) {
 				titleLoadsMenu = true;
 				titleSlowReveal = false;
 				loadLevelName = "DemoMenu";
